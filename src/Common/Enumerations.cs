@@ -23,7 +23,8 @@ namespace Common
         Excel,
         SQL,
         Date,
-        SerialNumber
+        SerialNumber,
+        Database
     }
 
     public enum OffXY
@@ -32,5 +33,18 @@ namespace Common
         /// The value is worked out at compile time with integer division, so XY equals 15.
         /// </summary>
         XY = 60 / 4
+    }
+
+    public enum DataSource
+    {
+        GuDingData = 0,
+        Execel = 3,
+        SQLSER = 4,
+        Acess = 7
+    }
+
+    public enum SqlConType
+    {
+        HanCount = 3 // par表所在的连接：本机配置为PubFun.DBType.MySqlServer
     }
 }

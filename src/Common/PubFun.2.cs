@@ -14,7 +14,6 @@ using NPOI.HSSF.UserModel;
 using NPOI.HPSF;
 using NPOI.POIFS.FileSystem;
 using NPOI.HSSF.Util;
-using ThoughtWorks.QRCode.Codec;
 using MySql.Data.MySqlClient;
 using System.IO;
 using System.Text.RegularExpressions;

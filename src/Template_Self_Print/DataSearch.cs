@@ -9,6 +9,7 @@ using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
 using SelfMarketMans;
+using PaperSize = System.Drawing.Printing.PaperSize;
 using System.Drawing.Printing;
 
 
@@ -656,7 +657,7 @@ namespace Template_Self_Print
             {
             }
             if (Common.PubFun.CusType == 1) Common.PubFun.ModName = "标签";
-            Common.PubFun.InitSaveData(Common.PubFun.ModName);
+            Common.PubFun.InitSaveDataA(Common.PubFun.ModName);
         }
 
     }

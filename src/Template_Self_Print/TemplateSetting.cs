@@ -5,9 +5,7 @@ namespace Template_Self_Print
     using System.Windows.Forms;
     using System.Drawing;
     using System.Drawing.Drawing2D;
-    using MyExtensionMethod;
     using MyControls;
-    using DragControl;
     using NPOI.HSSF.UserModel;
     using Common;
 

@@ -344,7 +344,7 @@ namespace Template_Self_Print
             }
             // Stored font sizes are scaled by TemplateSetting.WheelMultiple, so the box shows the
             // unscaled size. For example, a stored 24 with a multiple of 2 shows as 12.
-            float size = font.Size / TemplateSetting.WheelMultiple;
+            float size = (float)(font.Size / TemplateSetting.WheelMultiple);
             cbFontSize.Text = size.ToString();
             if (Common.PubFun.CurDataSource == 0) cbTextColor.Text = this.text.FontColor;
             else if (Common.PubFun.CurDataSource == 1) cbTextColor.Text = label.ForeColor.Name;

@@ -9,9 +9,8 @@ using NPOI.HSSF.UserModel;
 using NPOI.SS.Formula.Functions;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
+using FontFamily = System.Drawing.FontFamily;
 using System.Globalization;
-using MyDBOperater;
-using clmiyao;
 
 namespace Template_Self_Print
 {
