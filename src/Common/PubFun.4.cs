@@ -81,7 +81,7 @@ namespace Common
             CusProModID = 0;
             PriNumAllCengJi = 0;
             PriNumIndexCengJi = 0;
-            PriRepeatFlag = true;
+            PriRepeatFlag = false;
             PriYCFlag = false;
             CtrlSoureName = "";
             CtrlData = "";
@@ -164,7 +164,7 @@ namespace Common
             StrFG = "----";
             LabParFG = "";
             LabParFGPre = ",";
-            LabParFGNow = "";
+            LabParFGNow = ",";
             LabExcelDataFG = "";
             AL_TarName = new ArrayList();
             AL_TextData = new ArrayList();

@@ -811,14 +811,14 @@ namespace Common
             {
                 string Str_Rtn = "";
                 // StrFiledName holds groups split by StrFenGe; each group is split by
-                // LabExcelDataFG into items. Items matching a column name are replaced by that
+                // LabExcelDataFG (when set) into items. Items matching a column name are replaced by that
                 // column of the current print row, and the rest are copied as literal text.
                 string[] StrArry_Field = System.Text.RegularExpressions.Regex.Split(StrFiledName, StrFenGe, RegexOptions.IgnoreCase);
                 for (int s = 0; s < StrArry_Field.Length; s++)
                 {
                     if (StrArry_Field[s] != "")
                     {
-                        string[] StrArry_Field_Text = System.Text.RegularExpressions.Regex.Split(StrArry_Field[s], LabExcelDataFG, RegexOptions.IgnoreCase);//获取列文字与域名列表
+                        string[] StrArry_Field_Text = LabExcelDataFG == "" ? new string[] { StrArry_Field[s] } : System.Text.RegularExpressions.Regex.Split(StrArry_Field[s], LabExcelDataFG, RegexOptions.IgnoreCase);//获取列文字与域名列表
                         for (int d = 0; d < StrArry_Field_Text.Length; d++)
                         {
                             bool Flag = false;

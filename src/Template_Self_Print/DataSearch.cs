@@ -45,6 +45,7 @@ namespace Template_Self_Print
             // The designer leaves the panel 27 wide; 744 makes it span nearly all of the 746-wide
             // client area.
             PanePass.Width = 744;
+            dgwDataSource.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0) PanePass.Visible = true; };//双击行补打
 
             if (Common.PubFun.AdmFlag)
             {
@@ -155,9 +156,9 @@ namespace Template_Self_Print
                 }
                
 
-                // The query joins ModInf, which also has an ID column, so ID is qualified with the
-                // Data table.
-                StrColumnsList = ColumnsList.Replace("ID", "Data.ID");
+                // The query joins ModInf, which also has an ID column, so the column ID (not CJID2,
+                // CusProModID or the already qualified Data.ID) is qualified with the Data table.
+                StrColumnsList = System.Text.RegularExpressions.Regex.Replace(ColumnsList, @"(?<![\w.])ID\b", "Data.ID");
                 StrHeTextList = HeTextList;
 
 
@@ -287,7 +288,7 @@ namespace Template_Self_Print
                 // Deleting checks UserPWAdmin, not the AdmPW used for reprinting.
                 if (tmppwd.Trim() == Common.PubFun.UserPWAdmin)
                 {
-                    int i = Common.PubFun.DelData(dg, "Data", "ID_ID", "ID", true, true);
+                    int i = Common.PubFun.DelData(dg, "Data", Common.PubFun.CurDBType == 1 ? "ID_ID" : "ID", "ID", true, true);
                     if (i > 0)
                     {
                         // Reruns the search so deleted rows leave the grid; skipped when nothing
