@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Drawing;
 using System.Drawing.Printing;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
@@ -303,7 +304,10 @@ namespace Common
             if (PrinterName != "") pd.PrinterSettings.PrinterName = PrinterName;
             pd.PrinterSettings.DefaultPageSettings.PaperSize = ps;
             pd.DefaultPageSettings.PaperSize = ps;
-            pd.PrintPage += new PrintPageEventHandler(pd_PrintPage);
+            // Mono(libgdiplus)在打印机上画文字时不换算单位，文字的位置和字号与图形、条码错位；
+            // 所以在Mono下每页先画在位图上(1像素为1个打印单位，同设计界面)，再原样画到纸上
+            if (Type.GetType("Mono.Runtime") != null) pd.PrintPage += new PrintPageEventHandler(PriPageBmp);
+            else pd.PrintPage += new PrintPageEventHandler(pd_PrintPage);
             if (PriFlag)
             {
                 pd.Print();
@@ -312,6 +316,26 @@ namespace Common
             {
                 PrintPreviewDialog ppd = new PrintPreviewDialog { Document = pd };
                 ppd.ShowDialog();
+            }
+        }
+
+        /// <summary>
+        /// 一页标签画在100dpi的位图上(1像素=1/100英寸)，再按1:1画到打印页上
+        /// </summary>
+        private static void PriPageBmp(object sender, PrintPageEventArgs e)
+        {
+            Rectangle rc = e.PageBounds;
+            using (Bitmap bmp = new Bitmap(rc.Width, rc.Height))
+            {
+                bmp.SetResolution(100, 100);
+                using (Graphics g = Graphics.FromImage(bmp))
+                {
+                    g.Clear(Color.White);
+                    PrintPageEventArgs e1 = new PrintPageEventArgs(g, e.MarginBounds, e.PageBounds, e.PageSettings);
+                    pd_PrintPage(sender, e1);
+                    e.HasMorePages = e1.HasMorePages;
+                }
+                e.Graphics.DrawImage(bmp, 0, 0, rc.Width, rc.Height);
             }
         }
         #endregion
