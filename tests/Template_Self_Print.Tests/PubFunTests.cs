@@ -51,7 +51,7 @@ namespace Template_Self_Print.Tests
             Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
             try
             {
-                Assert.Equal("512 B", PubFun.FormatFileSize(512));
+                Assert.Equal("1023 B", PubFun.FormatFileSize(1023));
                 Assert.Equal("1.5 KB", PubFun.FormatFileSize(1536));
                 Assert.Equal("5 MB", PubFun.FormatFileSize(5L * 1024 * 1024));
                 Assert.Equal("2048 GB", PubFun.FormatFileSize(2048L * 1024 * 1024 * 1024));
@@ -69,6 +69,7 @@ namespace Template_Self_Print.Tests
             using (var bmp = new Bitmap(40, 30)) bmp.Save(path, System.Drawing.Imaging.ImageFormat.Png);
             Assert.Equal("", PubFun.GetImageResolution(path, 40, 30));
             Assert.Equal("图像尺寸超过限制! 当前尺寸: 40x30, 最大允许尺寸: 20x50", PubFun.GetImageResolution(path, 20, 50));
+            Assert.Equal("图像尺寸超过限制! 当前尺寸: 40x30, 最大允许尺寸: 50x20", PubFun.GetImageResolution(path, 50, 20));
             Assert.Equal("最大宽度必须大于0", PubFun.GetImageResolution(path, 0, 50));
             Assert.Equal("最大高度必须大于0", PubFun.GetImageResolution(path, 50, 0));
             string missing = Path.Combine(dir, "none.png");
