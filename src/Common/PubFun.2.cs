@@ -267,10 +267,11 @@ namespace Common
                                         if (!(LabelContent.Length < 29))
                                         {
                                             // A field flagged as unique stops the whole job if its
-                                            // value was printed before. The return comes before
+                                            // value was printed before (not on a reprint,
+                                            // PriRepeatFlag, where it always was). The return comes before
                                             // SetSaveData, SaveDataToMDB and the counter updates,
                                             // so nothing from this page is stored.
-                                            if (LabelContent[28] == "True") //打印过的唯一数据不能重复打印，或者部分数据无效
+                                            if (LabelContent[28] == "True" && !PriRepeatFlag) //打印过的唯一数据不能重复打印，或者部分数据无效
                                             {
                                                 if(CFPD(PriTarName,FormulaOld))
                                                 {
@@ -603,7 +604,7 @@ namespace Common
                             }
                             if (LabelContent.Length > 18 + FMaxColNum1)
                             {
-                                if (LabelContent[18 + FMaxColNum1] == "True") //打印过的唯一数据不能重复打印，或者部分数据无效
+                                if (LabelContent[18 + FMaxColNum1] == "True" && !PriRepeatFlag) //打印过的唯一数据不能重复打印，或者部分数据无效
                                 {
                                     // This is the same uniqueness stop as for text fields. The
                                     // page is abandoned before any save or counter change.
