@@ -304,10 +304,7 @@ namespace Common
             if (PrinterName != "") pd.PrinterSettings.PrinterName = PrinterName;
             pd.PrinterSettings.DefaultPageSettings.PaperSize = ps;
             pd.DefaultPageSettings.PaperSize = ps;
-            // Mono(libgdiplus)在打印机上画文字时不换算单位，文字的位置和字号与图形、条码错位；
-            // 所以在Mono下每页先画在位图上(1像素为1个打印单位，同设计界面)，再原样画到纸上
-            if (Type.GetType("Mono.Runtime") != null) pd.PrintPage += new PrintPageEventHandler(PriPageBmp);
-            else pd.PrintPage += new PrintPageEventHandler(pd_PrintPage);
+            pd.PrintPage += new PrintPageEventHandler(PriPage);
             if (PriFlag)
             {
                 pd.Print();
@@ -320,10 +317,17 @@ namespace Common
         }
 
         /// <summary>
-        /// 一页标签画在100dpi的位图上(1像素=1/100英寸)，再按1:1画到打印页上
+        /// 打印一页标签(pd_PrintPage)。
+        /// Mono(libgdiplus)在打印机上画文字时不换算单位，文字的位置和字号与图形、条码错位；
+        /// 所以在Mono下先画在100dpi的位图上(1像素为1个打印单位，同设计界面)，再按1:1画到纸上
         /// </summary>
-        private static void PriPageBmp(object sender, PrintPageEventArgs e)
+        public static void PriPage(object sender, PrintPageEventArgs e)
         {
+            if (Type.GetType("Mono.Runtime") == null)
+            {
+                pd_PrintPage(sender, e);
+                return;
+            }
             Rectangle rc = e.PageBounds;
             using (Bitmap bmp = new Bitmap(rc.Width, rc.Height))
             {

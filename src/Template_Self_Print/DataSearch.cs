@@ -550,7 +550,7 @@ namespace Template_Self_Print
             // The size is set on both the printer defaults and the document defaults.
             pd.PrinterSettings.DefaultPageSettings.PaperSize = ps;
             pd.DefaultPageSettings.PaperSize = ps;
-            pd.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(Common.PubFun.pd_PrintPage);
+            pd.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(Common.PubFun.PriPage);
 
             // These globals are set before printing starts, since PrintPage is raised during Print
             // or the preview.
