@@ -1,9 +1,9 @@
 -- Template_Self_Print: the tables and columns its SQL reads and writes, for MariaDB
 -- (PubFun.DBType.MySqlServer). The server runs with --sql-mode=MSSQL (names in brackets, such as
 -- [Order]) and --lower-case-table-names=1 (the code writes Data and data, Target and target).
--- Loaded by scripts/setup.sh into the program's database and by the tests into their own ones;
--- loading it again changes nothing. Flags are INT, not TINYINT(1): the code reads SaveFlag as the
--- text "1" and converts the others itself.
+-- Loaded by scripts/setup.sh into the database of the program and by the tests into their own
+-- ones. Loading it again changes nothing. Flags are INT, not TINYINT(1): the code compares
+-- SaveFlag as text with 1 and converts the others itself.
 
 -- 模板: one row per template, LabInf is the saved template (shared/template-format.md).
 -- ID is a plain key: label printing (CusType 0) uses ModID 0.
@@ -26,7 +26,7 @@ CREATE TABLE IF NOT EXISTS Target (
   ImaInf LONGBLOB NULL
 );
 
--- 对象内容: the parts of an element's text. DataType 0 fixed text, 1 another element (TarID_Son),
+-- 对象内容: the parts of the text of an element. DataType 0 fixed text, 1 another element (TarID_Son),
 -- 3 Excel column (FiledName), 5 date, 6 serial (TextData the counter, jinzhi its base).
 CREATE TABLE IF NOT EXISTS Target_List (
   ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
@@ -42,7 +42,7 @@ CREATE TABLE IF NOT EXISTS Target_List (
   ExcelColunmIndex INT NOT NULL DEFAULT 0
 );
 
--- 序列前后缀: parts taken from other elements for a serial (TarListID); QianZhuiFlag 1 = prefix.
+-- 序列前后缀: parts taken from other elements for a serial (TarListID), QianZhuiFlag 1 = prefix.
 CREATE TABLE IF NOT EXISTS SerList (
   ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   TarListID INT NOT NULL DEFAULT 0,
@@ -52,7 +52,7 @@ CREATE TABLE IF NOT EXISTS SerList (
   QianZhuiFlag INT NOT NULL DEFAULT 0
 );
 
--- 打印数据: one row per printed (or imported) label; F1..F50 hold the saved fields in [Order].
+-- 打印数据: one row per printed (or imported) label, F1..F50 hold the saved fields in [Order].
 CREATE TABLE IF NOT EXISTS Data (
   ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   ModID INT NOT NULL DEFAULT 0,
@@ -154,14 +154,14 @@ CREATE TABLE IF NOT EXISTS par (
   par20 VARCHAR(255) NOT NULL DEFAULT ''
 );
 
--- 打印机: one row; PriA is the printer PriLab prints to (the CUPS queue PDF here).
+-- 打印机: one row, PriA is the printer PriLab prints to (the CUPS queue PDF here).
 CREATE TABLE IF NOT EXISTS Pri (
   PriA VARCHAR(255) NOT NULL DEFAULT '',
   PriB VARCHAR(255) NOT NULL DEFAULT '',
   PriC VARCHAR(255) NOT NULL DEFAULT ''
 );
 
--- 用户: the admin password DataSearch reads for a reprint (UserSty '管理员').
+-- 用户: the admin password DataSearch reads for a reprint (UserSty 管理员).
 CREATE TABLE IF NOT EXISTS useradm (
   ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   UserPW VARCHAR(255) NOT NULL DEFAULT '',
