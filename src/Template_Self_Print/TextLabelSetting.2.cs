@@ -761,6 +761,7 @@ namespace Template_Self_Print
                         DataTable dtSheetName = Common.PubFun.GetSheetDataTable(workbook, excelFileName, sheetIndex, height);
                         if (dtSheetName != null && dtSheetName.Rows.Count > 0)
                         {
+                            AddExcel(excelFileName);
                         }
                     }
                 }

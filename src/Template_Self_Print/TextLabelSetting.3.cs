@@ -362,7 +362,7 @@ namespace Template_Self_Print
                     if (DrawOrder == "") DrawOrder = "1";
                     // A new row stores the offset in ExcelColunmIndex, so a date row reuses that
                     // column for its day shift.
-                    string sql5 = "insert into Target_List(TarID,DataType,DTType_SerLen,TextData,CurRow,ExcelColunmIndex) values (" + Common.PubFun.TarID + "," + (byte)Common.DataSourceType.Date + ",1,'" + Date2.Replace("'", "''") + "'," + DrawOrder + "," +AddCount+")" ;
+                    string sql5 = "insert into Target_List(TarID,DataType,DTType_SerLen,TextData,CurRow,ExcelColunmIndex) values (" + Common.PubFun.TarID + "," + (byte)Common.DataSourceType.Date + "," + cb5_DateFormat.SelectedIndex + ",'" + Date2.Replace("'", "''") + "'," + DrawOrder + "," +AddCount+")" ;
                     if (Common.PubFun.ExecuteSql(sql5, Common.PubFun.CurDBType) > 0)
                     {
                         InitData();
@@ -874,6 +874,7 @@ namespace Template_Self_Print
         private void btCancel_Click(object sender, EventArgs e)
         {
             Common.PubFun.SaveFlag = false;
+            if (BTInit != null) barcode.BT = BTInit.Value;
             Close();
         }
 
