@@ -103,11 +103,11 @@ namespace Template_Self_Print
                     }
                     else if (a[0] == "rect")
                     {
-                        NewRec(new Rectangle(Convert.ToInt32(a[1]), Convert.ToInt32(a[2]), Convert.ToInt32(a[3]), Convert.ToInt32(a[4])));
+                        NewRec(new Rectangle(Convert.ToInt32(a[1]), Convert.ToInt32(a[2]), Convert.ToInt32(a[3]), Convert.ToInt32(a[4]))).Name = NewName("rect", ref RecCount);
                     }
                     else if (a[0] == "table")
                     {
-                        NewTable(new Rectangle(Convert.ToInt32(a[1]), Convert.ToInt32(a[2]), Convert.ToInt32(a[3]), Convert.ToInt32(a[4])));
+                        NewTable(new Rectangle(Convert.ToInt32(a[1]), Convert.ToInt32(a[2]), Convert.ToInt32(a[3]), Convert.ToInt32(a[4]))).Name = NewName("table", ref TableCount);
                     }
                 }
                 // 说明文字是模板中的文本行，读完后再接到条码上
@@ -235,13 +235,15 @@ namespace Template_Self_Print
                 bar.Image = Common.PubFun.CreatePDF417(bar.BarcodeText, 1, 1);
             else
                 bar.Image = Common.PubFun.CreateDataMatrix(bar.Width, bar.Height, bar.BarcodeText, bar.GS1Flag);
-            bar.Size = new Size((int)(k * bar.Wid), (int)(k * bar.Hig));
+            bar.Size = new Size(Convert.ToInt32(k * bar.Wid), Convert.ToInt32(k * bar.Hig));
         }
 
         private MyControls.CustomRectangleControl NewRec(Rectangle r)
         {
             MyControls.CustomRectangleControl rec = new MyControls.CustomRectangleControl();
             rec.Bounds = r;
+            // 矩形只画边框，改变大小后要整个重画，否则留下原来的边框
+            rec.Resize += delegate { rec.Invalidate(); };
             rec.MouseDown += new MouseEventHandler(Element_MouseDown);
             rec.MouseUp += new MouseEventHandler(Element_MouseUp);
             rec.MouseMove += new MouseEventHandler(RecMouseMove);
@@ -268,6 +270,8 @@ namespace Template_Self_Print
             TextLabelSetting frm = new TextLabelSetting();
             frm.text = (MyControls.TextLabel)sender;
             frm.ShowDialog();
+            // Mono：对话框在自己的保存按钮中Dispose时，不恢复被模态禁用的本窗体
+            Enabled = true;
         }
 
         private void Barcode_DoubleClick(object sender, EventArgs e)
@@ -276,6 +280,7 @@ namespace Template_Self_Print
             TextLabelSetting frm = new TextLabelSetting();
             frm.barcode = (MyControls.BarcodePB)sender;
             frm.ShowDialog();
+            Enabled = true;
         }
         #endregion
 
