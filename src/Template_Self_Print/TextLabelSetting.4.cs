@@ -378,6 +378,8 @@ namespace Template_Self_Print
         {
             if (TextChaFlag || dgwQuYu.CurrentRow == null || dgwQuYu.CurrentRow.Cells["ID"].Value == null) return;
             int ID = Convert.ToInt32(dgwQuYu.CurrentRow.Cells["ID"].Value);
+            //首次由cb5_DateFormat自动保存(sender为null)且定义框为空时，存入随后默认选中的第一个已存定义
+            if (sender == null && tb.Text == "" && com.Items.Count > 0) tb.Text = com.Items[0].ToString();
             string col = ZDYType == 1 ? "Year_ZDY" : (ZDYType == 2 ? "Mon_ZDY" : "Day_ZDY");
             if (Common.PubFun.GetDataPar("select TarListID from DateZDY where TarListID=@p0", Common.PubFun.CurDBType, ID).Rows.Count > 0)
                 Common.PubFun.ExecuteSqlPar("update DateZDY set " + col + "=@p0 where TarListID=@p1", Common.PubFun.CurDBType, tb.Text, ID);
@@ -479,7 +481,7 @@ namespace Template_Self_Print
         private void GetSerList(int SerID)
         {
             dgwSerList.Rows.Clear();
-            DataTable dt = Common.PubFun.GetDataPar("select SerList.ID,QianZhuiFlag,TarName,SerList.TextData from SerList left join Target on Target.ID=SerList.TarID where TarListID=@p0 order by SerList.ID", Common.PubFun.CurDBType, SerID);
+            DataTable dt = Common.PubFun.GetDataPar("select ID,QianZhuiFlag,TarName,TextData from SerList where TarListID=@p0 order by ID", Common.PubFun.CurDBType, SerID);
             for (int i = 0; i < dt.Rows.Count; i++)
             {
                 int r = dgwSerList.Rows.Add(i + 1, Convert.ToString(dt.Rows[i]["QianZhuiFlag"]) == "1", dt.Rows[i]["TarName"].ToString(), dt.Rows[i]["TextData"].ToString());
@@ -503,7 +505,7 @@ namespace Template_Self_Print
             string[] s = comSerPDTar.Text.Split(new string[] { "   \r\n" }, StringSplitOptions.None);
             DataTable dt = Common.PubFun.GetDataPar("select ID from Target where ModID=@p0 and TarName=@p1", Common.PubFun.CurDBType, Common.PubFun.ModID, s[0]);
             if (dt.Rows.Count == 0) return;
-            Common.PubFun.ExecuteSqlPar("insert into SerList(TarListID,TarID,TextData,QianZhuiFlag) values (@p0,@p1,@p2,@p3)", Common.PubFun.CurDBType, SerID, dt.Rows[0]["ID"], s.Length > 1 ? s[1] : "", 1);
+            Common.PubFun.ExecuteSqlPar("insert into SerList(TarListID,TarID,TarName,TextData,QianZhuiFlag) values (@p0,@p1,@p2,@p3,@p4)", Common.PubFun.CurDBType, SerID, dt.Rows[0]["ID"], s[0], s.Length > 1 ? s[1] : "", 1);
             GetSerList(SerID);
         }
 

@@ -515,9 +515,11 @@ namespace Template_Self_Print
             PaneLaShen.Enabled = false;
             label60 = C(PaneLaShen, new Label(), "X倍率", 5, 10, 60);
             NUXBeiLv = N(PaneLaShen, 70, 7, 80, 0, 100, 2);
+            NUXBeiLv.Value = 1;
             label66 = C(PaneLaShen, new Label(), "倍", 155, 10, 30);
             label61 = C(PaneLaShen, new Label(), "Y倍率", 5, 38, 60);
             NUYBeiLv = N(PaneLaShen, 70, 36, 80, 0, 100, 2);
+            NUYBeiLv.Value = 1;
             label65 = C(PaneLaShen, new Label(), "倍", 155, 38, 30);
 
             // 位置页（单位1/100英寸）
