@@ -48,6 +48,9 @@ namespace Common
         private static DbCommand NewCommand(DbConnection conn, string sql, object[] values)
         {
             DbCommand cmd = conn.CreateCommand();
+            //MySQL没有TOP：select top n ... 改为 select ... limit n
+            if (conn is MySqlConnection)
+                sql = System.Text.RegularExpressions.Regex.Replace(sql, @"^\s*select\s+top\s+(\d+)\s+(.*)$", "select $2 limit $1", System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline);
             cmd.CommandText = sql;
             if (values != null)
             {

@@ -200,10 +200,9 @@ namespace Common
             return Math.Max(1, (int)Math.Round((double)w / n, MidpointRounding.AwayFromZero));
         }
 
-        //四周加QRWid宽的白边
+        //四周加QRWid宽的白边；总是重画成32位图(Mono在屏幕上画不出原尺寸的24位图)
         static Image AddQRWid(Bitmap bmp)
         {
-            if (QRWid <= 0) return bmp;
             Bitmap all = new Bitmap(bmp.Width + QRWid * 2, bmp.Height + QRWid * 2);
             using (Graphics g = Graphics.FromImage(all))
             {
