@@ -54,7 +54,9 @@ namespace Template_Self_Print.Tests.Harness
                         seen.Add(f);
                         Messages.Add((string)Ui.Get(f, "msgbox_text"));
                         var buttons = (Button[])Ui.Get(f, "buttons");
-                        Button pick = Array.Find(buttons, b => b != null && b.DialogResult == MessageAnswer)
+                        // Mono's "No" button carries DialogResult.Cancel, so the caption is matched first.
+                        Button pick = Array.Find(buttons, b => b != null && b.Text == MessageAnswer.ToString())
+                            ?? Array.Find(buttons, b => b != null && b.DialogResult == MessageAnswer)
                             ?? Array.Find(buttons, b => b != null);
                         pick.PerformClick();
                     }
