@@ -4,6 +4,7 @@ namespace Template_Self_Print
     using System.Collections.Generic;
     using System.Data;
     using System.Drawing;
+    using System.Linq;
     using System.Windows.Forms;
 
     public partial class TemplateSetting : Form
@@ -341,13 +342,14 @@ namespace Template_Self_Print
 
         /// <summary>
         /// 面板上的对象写成模板(格式见shared/template-format.md)：首行size，每个对象一行，
-        /// 字段用LabParFGNow分开，行之间为"\r\n"加StrFenGe
+        /// 字段用LabParFGNow分开，行之间为"\r\n"加StrFenGe；
+        /// 文本行在前，引用文本的条码打印时才取到同一张标签上文本的值
         /// </summary>
         private string RetLabInf()
         {
             List<string> Lines = new List<string>();
             Lines.Add(string.Join(Common.PubFun.LabParFGNow, "size", Convert.ToInt32(Common.PubFun.LabWid), Convert.ToInt32(Common.PubFun.LabHei)));
-            foreach (Control c in PanelLab.Controls)
+            foreach (Control c in PanelLab.Controls.Cast<Control>().OrderBy(x => x is MyControls.TextLabel ? 0 : 1))
             {
                 object[] f = null;
                 if (c is MyControls.TextLabel)
@@ -376,9 +378,9 @@ namespace Template_Self_Print
         }
         #endregion
 
-        #region 打印预览
+        #region 打印预览、打印
         /// <summary>
-        /// 按保存的模板预览打印到Pri表PriA的打印机；有对象绑定Excel列时，每个Excel数据行一张标签
+        /// 按保存的模板预览(打印预览)或直接打印(打印)到Pri表PriA的打印机；有对象绑定Excel列时，每个Excel数据行一张标签
         /// </summary>
         private void tsmPreview_Click(object sender, EventArgs e)
         {
@@ -387,7 +389,7 @@ namespace Template_Self_Print
             string[][] Rows = null;
             if (Common.PubFun.ExcelColumnsName != null && Common.PubFun.GetDataPar("select Target_List.ID from Target_List left join Target on Target.ID=Target_List.TarID where Target.ModID=@p0 and Target_List.DataType=@p1", Common.PubFun.CurDBType, Common.PubFun.ModID, (byte)Common.DataSource.Execel).Rows.Count > 0)
                 Rows = Common.PubFun.Pri_Text;
-            Common.PubFun.PriLab(Common.PubFun.ModName, PriName, null, Rows, false);
+            Common.PubFun.PriLab(Common.PubFun.ModName, PriName, null, Rows, sender == tsmPrint);
         }
         #endregion
 

@@ -35,6 +35,7 @@ namespace Template_Self_Print
             this.tsmTable = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmSave = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmPreview = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsmPrint = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmDataSaveSet = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmDataSearch = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmQRGuiZe = new System.Windows.Forms.ToolStripMenuItem();
@@ -51,6 +52,7 @@ namespace Template_Self_Print
             this.tsmTable,
             this.tsmSave,
             this.tsmPreview,
+            this.tsmPrint,
             this.tsmDataSaveSet,
             this.tsmDataSearch,
             this.tsmQRGuiZe});
@@ -94,6 +96,12 @@ namespace Template_Self_Print
             this.tsmPreview.Name = "tsmPreview";
             this.tsmPreview.Text = "打印预览";
             this.tsmPreview.Click += new System.EventHandler(this.tsmPreview_Click);
+            // 
+            // tsmPrint
+            // 
+            this.tsmPrint.Name = "tsmPrint";
+            this.tsmPrint.Text = "打印";
+            this.tsmPrint.Click += new System.EventHandler(this.tsmPreview_Click);
             // 
             // tsmDataSaveSet
             // 
@@ -148,6 +156,7 @@ namespace Template_Self_Print
         private System.Windows.Forms.ToolStripMenuItem tsmTable;
         private System.Windows.Forms.ToolStripMenuItem tsmSave;
         private System.Windows.Forms.ToolStripMenuItem tsmPreview;
+        private System.Windows.Forms.ToolStripMenuItem tsmPrint;
         private System.Windows.Forms.ToolStripMenuItem tsmDataSaveSet;
         private System.Windows.Forms.ToolStripMenuItem tsmDataSearch;
         private System.Windows.Forms.ToolStripMenuItem tsmQRGuiZe;

@@ -34,6 +34,7 @@ namespace Template_Self_Print.Tests
             PubFun.ExcelColumnsName = null;
             PubFun.UserSty = "";
             PubFun.PriRepeatFlag = false;
+            PubFun.PrintIndex = 0; // no job under way (a test of PubFun may leave it on another row)
             var t = new Template(db, 60, 40);
             int name = t.Text("text1", "名称", 10, 10, "名称", true);
             t.Part(name, 0, "名称");

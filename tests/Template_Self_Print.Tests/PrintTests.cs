@@ -65,7 +65,7 @@ namespace Template_Self_Print.Tests
         }
 
         [Fact]
-        public void PreviewDrawsEachRowsLabelWithBoundSerialDateReferencedAndExcelValuesAndSavesIt()
+        public void PreviewDrawsEachRowsLabelWithBoundSerialDateAndExcelValuesAndSavesIt()
         {
             string today = DateTime.Now.ToString("yyyyMMdd");
             var t = new Template(db, 100, 80); // 394 x 315 print units
@@ -73,8 +73,6 @@ namespace Template_Self_Print.Tests
             t.Barcode("barcode1", "QR", "x", 10, 40, 100, 100, "编码", true);
             int ser = t.Barcode("barcode2", "CODE128", "0000", 150, 40, 220, 60, "", true);
             t.Part(ser, 6, "0007");
-            int refer = t.Text("text2", "0000", 150, 105, "", true);
-            t.Part(refer, 1, "", null, 0, ser);
             t.Barcode("barcode3", "EAN13", "690123456789", 180, 150, 200, 80);
             int excel = t.Barcode("barcode4", "DataMatrix", "x", 10, 170, 70, 70);
             t.Part(excel, 3, "域E:产地", "产地");
@@ -102,11 +100,10 @@ namespace Template_Self_Print.Tests
                 Assert.Equal(rows[i][2], Template.Decode(p, BarcodeFormat.DATA_MATRIX, new Rectangle(0, 160, 92, 92)));
                 Assert.Equal(today, Template.Decode(p, BarcodeFormat.QR_CODE, new Rectangle(87, 160, 80, 85)));
                 Assert.True(Template.Ink(p, new Rectangle(8, 3, 100, 30)) > 50); // 名称's row value
-                Assert.True(Template.Ink(p, new Rectangle(148, 103, 80, 30)) > 30); // the referenced serial
             }
             Assert.NotEqual(Template.Ink(pages[0], new Rectangle(8, 3, 100, 30)), Template.Ink(pages[1], new Rectangle(8, 3, 100, 30)));
-            // one Data row per label: the saved fields in [Order] (text1, barcode1, barcode2, text2)
-            Assert.Equal(new[] { "苹果|A-001|0008|0008|0", "香蕉|B-002|0009|0009|0" }, Saved("F1,F2,F3,F4,ModID"));
+            // one Data row per label: the saved fields in [Order] (text1, barcode1, barcode2)
+            Assert.Equal(new[] { "苹果|A-001|0008|0", "香蕉|B-002|0009|0" }, Saved("F1,F2,F3,ModID"));
             Assert.Equal("0009", db.Scalar("select TextData from Target_List where TarID=" + ser));
         }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -11,12 +10,13 @@ using ISheet = NPOI.SS.UserModel.ISheet;
 using NPOI.XSSF.UserModel;
 using Template_Self_Print.Tests.Harness;
 using Xunit;
+using ZXing;
 
 namespace Template_Self_Print.Tests
 {
     /// <summary>
     /// The designer window as Program starts it (new TemplateSetting, shown): moving and resizing
-    /// rectangles and tables, creating, saving and loading elements, and the print preview.
+    /// rectangles and tables, creating, saving and loading elements, printing and the print preview.
     /// </summary>
     public class TemplateSettingTests : IClassFixture<TestDatabase>, IDisposable
     {
@@ -251,8 +251,23 @@ namespace Template_Self_Print.Tests
             Assert.Equal(new[] { "保存成功!", "保存成功!" }, dialogs.Messages);
         }
 
+        /// <summary>Answers the TextLabelSetting that a double click opens: adds a part of that source, set by set, and saves.</summary>
+        static Action<Form> AddPart(string source, Action<Form> set)
+        {
+            return form =>
+            {
+                var grid = Ui.Get<DataGridView>(form, "dgwQuYu");
+                int row = grid.Rows.Count - 1;
+                grid.CurrentCell = grid.Rows[row].Cells[0];
+                Ui.Call(form, "dgwQuYu_CellClick", grid, new DataGridViewCellEventArgs(0, row));
+                Ui.Get<ComboBox>(form, "cbDataSource").SelectedItem = source;
+                set(form);
+                Ui.Click(form, "btSave");
+            };
+        }
+
         [Fact]
-        public void PrintPreviewDrawsTheSavedTemplateOneLabelPerBoundExcelRow()
+        public void PrintAndPreviewDrawTheSavedTemplateOneLabelPerBoundExcelRowWithTheBarcodeCarryingItsLabelsText()
         {
             string path = Path.Combine(dir, "data.xlsx");
             IWorkbook wb = new XSSFWorkbook();
@@ -261,64 +276,54 @@ namespace Template_Self_Print.Tests
             for (int i = 0; i < names.Length; i++) sheet.CreateRow(i).CreateCell(0).SetCellValue(names[i]);
             using (var fs = new FileStream(path, FileMode.Create)) wb.Write(fs);
 
-            PrintDocument doc = null;
             var dialogs = new Dialogs();
-            Image[] pages;
+            Bitmap[] printed, pages;
             using (dialogs)
             using (TemplateSetting f = Open())
             {
-                var text = (TextLabel)Make(f, "tsmText", 20, 20);
+                // made as a user makes them: the text with a serial first, then the barcode referring to it
+                Make(f, "tsmText", 20, 20);
+                Control lot = Make(f, "tsmText", 20, 60);
+                dialogs.Then(AddPart("序列", form =>
+                {
+                    Ui.Get<TextBox>(form, "tbSer").Text = "0007";
+                    Ui.Click(form, "btSerOK");
+                }));
+                Ui.Call(lot, "OnDoubleClick", EventArgs.Empty);
+                Control bar = Make(f, "tsmBarcode", 180, 20);
+                dialogs.Then(AddPart("标签对象字符串", form => Ui.Get<ComboBox>(form, "cb1_FormName").SelectedItem = "text2"));
+                Ui.Call(bar, "OnDoubleClick", EventArgs.Empty);
+                db.Execute("update Target set TarTitle='批号',SaveFlag=1,[Order]=1 where TarName='text2'");
                 Ui.Get<ToolStripMenuItem>(f, "tsmSave").PerformClick();
 
-                // without a bound Excel part: one label, the template's text
-                dialogs.Then(form => { doc = ((PrintPreviewDialog)form).Document; form.Close(); });
-                Ui.Get<ToolStripMenuItem>(f, "tsmPreview").PerformClick();
-                pages = Render(doc);
-                Assert.Single(pages);
-                Assert.True(Dark(pages[0], new Rectangle(15, 15, 80, 30)) > 20);
+                // 打印, without a bound Excel part: one label, to the printer of Pri.PriA (the PDF queue)
+                printed = Template.PdfPages("0008", () => Ui.Get<ToolStripMenuItem>(f, "tsmPrint").PerformClick());
 
-                // a part bound to the Excel column, as TextLabelSetting binds it: one label per row
+                // 打印预览 with a part bound to the Excel column, as TextLabelSetting binds it: one label per row
                 using (var fs = new FileStream(path, FileMode.Open, FileAccess.Read))
                     PubFun.GetSheetDataTable(new XSSFWorkbook(fs), path, 0, 0);
                 db.Execute("insert into Target_List(TarID,DataType,TextData,FiledName,CurRow) select ID,3,'域E:Name','Name',1 from Target where TarName='text1'");
-                dialogs.Then(form => { doc = ((PrintPreviewDialog)form).Document; form.Close(); });
-                Ui.Get<ToolStripMenuItem>(f, "tsmPreview").PerformClick();
+                pages = Template.Preview(dialogs, () => Ui.Get<ToolStripMenuItem>(f, "tsmPreview").PerformClick());
             }
-            pages = Render(doc);
+            Assert.Single(printed);
             Assert.Equal(3, pages.Length);
-            int[] ink = pages.Select(pg => Dark(pg, new Rectangle(15, 15, 120, 30))).ToArray();
+            Bitmap[] all = printed.Concat(pages).ToArray();
+            // each label's barcode holds the serial text of the same label, as saved in its Data row
+            string[] codes = all.Select(pg => Template.Decode(pg, BarcodeFormat.QR_CODE, new Rectangle(170, 10, 120, 120))).ToArray();
+            Assert.Equal(new[] { "0008", "0009", "0010", "0011" }, codes);
+            var saved = new System.Collections.Generic.List<string>();
+            using (var con = new MySql.Data.MySqlClient.MySqlConnection(db.ConnectionString))
+            {
+                con.Open();
+                var rd = new MySql.Data.MySqlClient.MySqlCommand("select F1 from Data order by ID", con).ExecuteReader();
+                while (rd.Read()) saved.Add(rd.GetString(0));
+            }
+            Assert.Equal(codes, saved);
+            Assert.All(all, pg => Assert.True(Template.Ink(pg, new Rectangle(15, 55, 80, 30)) > 20));
+            int[] ink = pages.Select(pg => Template.Ink(pg, new Rectangle(15, 15, 120, 30))).ToArray();
             Assert.All(ink, n => Assert.True(n > 20));
             Assert.Equal(3, ink.Distinct().Count()); // Apple, Banana, Cherry
             Assert.Equal(new[] { "保存成功!" }, dialogs.Messages);
-        }
-
-        /// <summary>The pages the document draws, as the preview shows them.</summary>
-        static Image[] Render(PrintDocument doc)
-        {
-            var ctl = new PreviewPrintController();
-            doc.PrintController = ctl;
-            doc.Print();
-            return ctl.GetPreviewPageInfo().Select(i => i.Image).ToArray();
-        }
-
-        /// <summary>Dark pixels of the page within r (print units, 1/100 inch).</summary>
-        static int Dark(Image page, Rectangle r)
-        {
-            using (var bmp = new Bitmap(page.Width, page.Height))
-            {
-                using (Graphics g = Graphics.FromImage(bmp))
-                {
-                    g.Clear(Color.White);
-                    g.DrawImage(page, 0, 0, page.Width, page.Height);
-                }
-                // page pixels per print unit
-                float k = page.Width / (80 / 25.4f * 100);
-                int n = 0;
-                for (int y = (int)(r.Top * k); y < (int)(r.Bottom * k) && y < bmp.Height; y++)
-                    for (int x = (int)(r.Left * k); x < (int)(r.Right * k) && x < bmp.Width; x++)
-                        if (bmp.GetPixel(x, y).GetBrightness() < 0.5f) n++;
-                return n;
-            }
         }
     }
 }
