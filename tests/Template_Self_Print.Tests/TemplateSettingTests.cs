@@ -311,14 +311,7 @@ namespace Template_Self_Print.Tests
             // each label's barcode holds the serial text of the same label, as saved in its Data row
             string[] codes = all.Select(pg => Template.Decode(pg, BarcodeFormat.QR_CODE, new Rectangle(170, 10, 120, 120))).ToArray();
             Assert.Equal(new[] { "0008", "0009", "0010", "0011" }, codes);
-            var saved = new System.Collections.Generic.List<string>();
-            using (var con = new MySql.Data.MySqlClient.MySqlConnection(db.ConnectionString))
-            {
-                con.Open();
-                var rd = new MySql.Data.MySqlClient.MySqlCommand("select F1 from Data order by ID", con).ExecuteReader();
-                while (rd.Read()) saved.Add(rd.GetString(0));
-            }
-            Assert.Equal(codes, saved);
+            Assert.Equal(string.Join(",", codes), db.Scalar("select group_concat(F1 order by ID) from Data"));
             Assert.All(all, pg => Assert.True(Template.Ink(pg, new Rectangle(15, 55, 80, 30)) > 20));
             int[] ink = pages.Select(pg => Template.Ink(pg, new Rectangle(15, 15, 120, 30))).ToArray();
             Assert.All(ink, n => Assert.True(n > 20));
