@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using InPutShow_N;
 
 namespace InPutShow_N.Example
 {
