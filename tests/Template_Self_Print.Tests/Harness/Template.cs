@@ -121,7 +121,9 @@ namespace Template_Self_Print.Tests.Harness
                     Bitmap[] pages;
                     try { pages = Raster(pdf); }
                     catch (Exception) { continue; } // still being written
-                    if (!pages.Any(p => (Decode(p, BarcodeFormat.QR_CODE, new Rectangle(Point.Empty, p.Size)) ?? "").Contains(marker)))
+                    // ZXing misses some small QR codes on a whole 100-dpi page; the page doubled reads them
+                    if (!pages.Any(p => (Decode(p, BarcodeFormat.QR_CODE, new Rectangle(Point.Empty, p.Size))
+                        ?? Decode(new Bitmap(p, p.Width * 2, p.Height * 2), BarcodeFormat.QR_CODE, new Rectangle(0, 0, p.Width * 2, p.Height * 2)) ?? "").Contains(marker)))
                         continue; // another job's
                     File.Delete(pdf);
                     return pages;
