@@ -150,7 +150,6 @@ namespace Common
                                     Boolean findserial1 = RetUpdFlag(PriTarName, LabelContent[3], FormulaOld);
                                     if (findserial1)
                                     {
-                                        UpdSerFlag = true;
                                         String rephString = GetText(PriTarName, UpdSerFlag, FCostCenterID, FormulaOld, PriTarNum);
                                         if (rephString != "") FormulaOld = rephString;
                                     }
@@ -372,6 +371,10 @@ namespace Common
                                                     if (PageLX != 0) fYY = PageLX;
                                                     else fYY = WTWidth - (WTWidth - size.Width) / 2;
                                                 }
+                                                // The centring is within the label; its column (or,
+                                                // at 90 and 270 degrees, its row) moves it on.
+                                                if (angle == 0 || angle == 180) fXX += sumX - point1.X;
+                                                else if (angle == 90 || angle == 270) fYY += sumY - point1.Y;
                                                 // Text rotates about its own draw point: move the
                                                 // origin there, rotate, then move it back.
                                                 e.Graphics.TranslateTransform((int)fXX, (int)fYY);
@@ -394,8 +397,9 @@ namespace Common
                                                 // time until it reaches WTWidth. It then draws the
                                                 // characters before the overflow as one line and
                                                 // starts again from there. The last part is drawn
-                                                // when m passes the end of the text.
-                                                for (int m = ssum; m <= FormulaOld.Length; m++)
+                                                // when m passes the end of the text, so m runs one
+                                                // past it.
+                                                for (int m = ssum; m <= FormulaOld.Length + 1; m++)
                                                 {
                                                     if (ssum + idCount > FormulaOld.Length)
                                                     {
@@ -459,7 +463,12 @@ namespace Common
                                                             else fXX = sumX + idd * PageCenterWid - 2;
                                                         }
 
+                                                        if (angle == 0 || angle == 180) fXX += sumX - point1.X;
+                                                        else if (angle == 90 || angle == 270) fYY += sumY - point1.Y;
                                                         idd++;
+                                                        // ResetTransform cleared the scale after the first
+                                                        // line; each later line puts it back.
+                                                        if (idd > 1 && (scaleX != 1 || scaleY != 1)) e.Graphics.ScaleTransform(scaleX, scaleY);
                                                         e.Graphics.TranslateTransform((int)fXX, (int)fYY);
                                                         e.Graphics.RotateTransform(angle);
                                                         e.Graphics.TranslateTransform(-(int)fXX, -(int)fYY);
@@ -510,8 +519,8 @@ namespace Common
                         // The number of base fields in a barcode line depends on which trailing
                         // fields hold True/False flags. Fields beyond that base count are a value
                         // split by the field separator.
-                        if ((LabelContent[LabelContent.Length - 1] == "False" || LabelContent[LabelContent.Length - 1] == "True") && LabelContent[LabelContent.Length - 2] == "False" || LabelContent[LabelContent.Length - 2] == "True") FmaxFontFW1 = MaxExcColNum;
-                        else if ((LabelContent[LabelContent.Length - 5] == "False" || LabelContent[LabelContent.Length - 5] == "True") && LabelContent[LabelContent.Length - 6] == "False" || LabelContent[LabelContent.Length - 6] == "True") FmaxFontFW1 = 24;
+                        if ((LabelContent[LabelContent.Length - 1] == "False" || LabelContent[LabelContent.Length - 1] == "True") && (LabelContent[LabelContent.Length - 2] == "False" || LabelContent[LabelContent.Length - 2] == "True")) FmaxFontFW1 = MaxExcColNum;
+                        else if ((LabelContent[LabelContent.Length - 5] == "False" || LabelContent[LabelContent.Length - 5] == "True") && (LabelContent[LabelContent.Length - 6] == "False" || LabelContent[LabelContent.Length - 6] == "True")) FmaxFontFW1 = 24;
 
                         // Extra fields are joined back with commas into field 6. FMaxColNum1 then
                         // holds how many extra fields shift every later index. For example, with a
@@ -564,7 +573,6 @@ namespace Common
                                             Boolean findserial1 = RetUpdFlag(PriTarName, LabelContent[2], FormulaOld);
                                             if (findserial1)
                                             {
-                                                UpdSerFlag = true;
                                                 String rephString = GetText(PriTarName, UpdSerFlag, FCostCenterID, FormulaOld, PriTarNum);
                                                 if (rephString != "") FormulaOld = rephString;
                                             }
@@ -585,7 +593,6 @@ namespace Common
                                     Boolean findserial1 = RetUpdFlag(PriTarName, LabelContent[2], FormulaOld);
                                     if (findserial1)
                                     {
-                                        UpdSerFlag = true;
                                         String rephString = GetText(PriTarName, UpdSerFlag, FCostCenterID, FormulaOld, PriTarNum);
                                         if (rephString != "") FormulaOld = rephString;
                                     }
@@ -653,16 +660,16 @@ namespace Common
                                     pictureBox1.Image = imagebarcode;
                                     if (PriBily != 1)
                                     {
-                                        pictureBox1.Width = (int)Convert.ToInt16(PriBily * Convert.ToSingle(pictureBox1.Width));
-                                        pictureBox1.Height = (int)Convert.ToInt16(PriBily * Convert.ToSingle(pictureBox1.Height));
+                                        pictureBox1.Width = (int)Convert.ToInt16(PriBily * Convert.ToSingle(X1));
+                                        pictureBox1.Height = (int)Convert.ToInt16(PriBily * Convert.ToSingle(Y1));
                                     }
                                     else
                                     {
                                         // With no ratio given, a QR code is sized from its content
                                         // and the inner width without margins.
                                         float cc = SetFBLSize(FormulaOld, iw2);
-                                        pictureBox1.Width = (int)Convert.ToInt16(cc * Convert.ToSingle(pictureBox1.Width));
-                                        pictureBox1.Height = (int)Convert.ToInt16(cc * Convert.ToSingle(pictureBox1.Height));
+                                        pictureBox1.Width = (int)Convert.ToInt16(cc * Convert.ToSingle(X1));
+                                        pictureBox1.Height = (int)Convert.ToInt16(cc * Convert.ToSingle(Y1));
                                     }
                                 }
                                 else if (barcoedata == "CODE128")
@@ -690,12 +697,12 @@ namespace Common
                                 }
                                 else if (barcoedata == "DataMatrix")
                                 {
-                                    // DataMatrix reads its ratio from field 16 without the
-                                    // extra-field shift, and falls back to 1.
+                                    // DataMatrix reads its ratio from field 16 (shifted by the
+                                    // extra fields), and falls back to 1.
                                     PriBily = 1;
-                                    if ( LabelContent.Length >16 && IsFloat(LabelContent[16]) )
+                                    if ( LabelContent.Length >16 + FMaxColNum1 && IsFloat(LabelContent[16 + FMaxColNum1]) )
                                         {
-                                            PriBily = Convert.ToSingle(LabelContent[16]);
+                                            PriBily = Convert.ToSingle(LabelContent[16 + FMaxColNum1]);
                                         }
                                     Boolean fnz = false;
                                     if (LabelContent.Length >= MaxExcColNum && LabelContent[19] == "True")
@@ -745,7 +752,7 @@ namespace Common
                                             if (LabelContent[5].Contains("域E:") && LabelContent.Length >= 24)
                                             {
                                                 FKHData = RetTextBlankSpace(FChildrens[0], FMaxColNum);
-                                                System.Drawing.Font fb = new System.Drawing.Font(LabelContent[8], Convert.ToInt16(LabelContent[9]));
+                                                System.Drawing.Font fb = new System.Drawing.Font(LabelContent[8], Convert.ToSingle(LabelContent[9]));
                                                 SizeF size = e.Graphics.MeasureString(FKHData, fb);
                                                 // The field is placed at its start position plus
                                                 // half of the difference between the width in field
@@ -755,7 +762,7 @@ namespace Common
                                                 dir = Convert.ToSingle(LabelContent[23]);
                                             }
                                             point1 = Getpoint(LabelContent[6], LabelContent[7]);
-                                            System.Drawing.Font fb1 = new System.Drawing.Font(LabelContent[8],int.Parse(LabelContent[9]));
+                                            System.Drawing.Font fb1 = new System.Drawing.Font(LabelContent[8],Convert.ToSingle(LabelContent[9]));
                                             for (int m = 0; m < FCostCenterID; m++)
                                             {
                                                 e.Graphics.DrawString(FKHData, fb1, Brushes.Black, point1.X +dir+ m * ((LabWid + LabJGX) / Convert.ToSingle(XSToMM) * 100), point1.Y + (i) * ((LabHei + LabJGY) / Convert.ToSingle(XSToMM) * 100));
@@ -787,12 +794,13 @@ namespace Common
                             {
                                 if (LabelContent[9] == "True") fkzflag = true;
                             }
-                            if (fkzflag == false) e.Graphics.FillEllipse(forebrush, new System.Drawing.Rectangle(Convert.ToInt32(point1.X), Convert.ToInt32(point1.Y), Rwid1, Rhei1));
-                            else
-                            {
-                                Pen forePen = new Pen(System.Drawing.Color.Black,Dxk1);
-                                e.Graphics.DrawEllipse(forePen, new System.Drawing.Rectangle(Convert.ToInt32(point1.X), Convert.ToInt32(point1.Y), Rwid1, Rhei1));
-                            }
+                            for (int k = 0; k < FCostCenterID; k++)
+                                if (fkzflag == false) e.Graphics.FillEllipse(forebrush, new System.Drawing.Rectangle(Convert.ToInt32(point1.X + k * ((LabWid + LabJGX) / Convert.ToSingle(XSToMM) * 100)), Convert.ToInt32(point1.Y + i * ((LabHei + LabJGY) / Convert.ToSingle(XSToMM) * 100)), Rwid1, Rhei1));
+                                else
+                                {
+                                    Pen forePen = new Pen(System.Drawing.Color.Black,Dxk1);
+                                    e.Graphics.DrawEllipse(forePen, new System.Drawing.Rectangle(Convert.ToInt32(point1.X + k * ((LabWid + LabJGX) / Convert.ToSingle(XSToMM) * 100)), Convert.ToInt32(point1.Y + i * ((LabHei + LabJGY) / Convert.ToSingle(XSToMM) * 100)), Rwid1, Rhei1));
+                                }
                         }
                         else //矩形
                         {
@@ -801,16 +809,17 @@ namespace Common
                             {
                                 if (LabelContent[5]== "White")
                                 {
-                                    // Here the box size grows with the column and row index
-                                    // instead of the box being moved. Each iteration draws one
-                                    // larger outline starting from the same corner.
-                                    float W0 = k * ((LabWid + LabJGX) / Convert.ToSingle(XSToMM) * 100) + Rwid1;
-                                    float H0 = i * ((LabHei + LabJGY) / Convert.ToSingle(XSToMM) * 100) + Rhei1;
+                                    // The outline is drawn at the first label's corner and
+                                    // moved to its column and row.
+                                    float W0 = Rwid1;
+                                    float H0 = Rhei1;
+                                    e.Graphics.TranslateTransform(k * ((LabWid + LabJGX) / Convert.ToSingle(XSToMM) * 100), i * ((LabHei + LabJGY) / Convert.ToSingle(XSToMM) * 100));
 
                                     e.Graphics.DrawLine(new System.Drawing.Pen(System.Drawing.Color.Black, Dxk1), new Point(point1.X, point1.Y), new Point((int)(point1.X + W0), point1.Y));
                                     e.Graphics.DrawLine(new System.Drawing.Pen(System.Drawing.Color.Black, Dxk1), new Point(point1.X, point1.Y), new Point(point1.X, (int)(point1.Y+ H0)));
                                     e.Graphics.DrawLine(new System.Drawing.Pen(System.Drawing.Color.Black, Dxk1), new Point(point1.X, (int)(point1.Y + H0)), new Point((int)(point1.X+W0), (int)(point1.Y + H0)));
                                     e.Graphics.DrawLine(new System.Drawing.Pen(System.Drawing.Color.Black, Dxk1), new Point((int)( point1.X + W0), point1.Y), new Point((int)(point1.X + W0), (int)(point1.Y+ H0)));
+                                    e.Graphics.ResetTransform();
 
                                 }
                                 else e.Graphics.DrawRectangle(new System.Drawing.Pen(forebrush, Dxk1), new Rectangle(new Point(point1.X + (int)( k * ((LabWid + LabJGX) / Convert.ToSingle(XSToMM) * 100)) , point1.Y + (int)( i * ((LabHei + LabJGY) / Convert.ToSingle(XSToMM) * 100))), new Size(Rwid1, Rhei1)));
@@ -937,7 +946,8 @@ namespace Common
                         {
                             string strTarTitle = "";
                             string strTitleData = GetPriTextData(PriTarName, strTarTitle);
-                            if (strTitleData != "")  FormulaOld = strTitleData;
+                            // "null" marks a field with no title data: it keeps its own text.
+                            if (strTitleData != "" && strTitleData != "null")  FormulaOld = strTitleData;
                         }
                         else
                         {
@@ -985,6 +995,8 @@ namespace Common
                         {
                             // The split is used only when there is exactly one part per column.
                             if (FChildrens.Length == FCostCenterID) FormulaOld = FChildrens[k];
+                            // As in the first pass, labels past the requested count are not drawn.
+                            if ((CusType == 0 || CusType == 2) && PriLabNum <= (PrintIndex * LabRowCnt * LabColCnt) + (LabColCnt * i) + k) break;
 
                             if (LabelContent.Length >= 17)
                             {

@@ -601,7 +601,7 @@ namespace Common
             }
             catch (Exception ex)
             {
-                Console.WriteLine("注册文件关联时出现错误: " + ex.Message);
+                MessageBox.Show("注册文件关联时出现错误: " + ex.Message);
             }
         }
 
@@ -689,7 +689,7 @@ namespace Common
 
         public static byte[] RetByt(String str)
         {
-            string[] my_Arr_In = str.Split(' ');
+            string[] my_Arr_In = str.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             byte[] my_Byte = new byte[my_Arr_In.Length];
 
             for (int i = 0; i < my_Byte.Length; i++)

@@ -293,6 +293,8 @@ namespace Common
             PriCount = (LabNum + LabColCnt * RowCnt - 1) / (LabColCnt * RowCnt);
             PrintIndex = 0;
             PriSerIndex = 0;
+            // 第一页是新的一页：序列前进(同一页的副本不前进)
+            UpdSerFlag = true;
             // 保存列表：本次打印的值从空开始
             StrSaveDataTarNameList = null;
             StrSaveDataList = null;

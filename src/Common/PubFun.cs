@@ -109,13 +109,13 @@ namespace Common
             for (int i = 0; i < ColNum; i++)
             {
                 string Str_Temp;
-                // The test looks for the "域F:" marker but the replace strips "域E:", so a source
-                // starting with "域F:" keeps its marker when handed on as the field list.
+                // A source starting with the "域F:" marker is an Excel field list: the marker is
+                // stripped and each column's value is added, separated by StrFG.
                 if (ExcelColumnsName != null && TextDataSoure.Length >= 3 && TextDataSoure.Substring(0, 3) == "域F:")
                 {
                     Str_Temp = "";
-                    Str_Temp = TextDataSoure.Replace("域E:", "");
-                    StrData = StrExcelData(TarName, Str_Temp, i);
+                    Str_Temp = TextDataSoure.Replace("域F:", "");
+                    StrData += (i > 0 ? StrFG : "") + StrExcelData(TarName, Str_Temp, i);
                 }
                 else
                 {
@@ -384,6 +384,10 @@ namespace Common
             bool Flag_QZ_Temp = false;
             for (int i = 0; i < ColNum; i++)
             {
+                // Each column gathers its own text before and after the serial.
+                Str_QZ = "";
+                Str_HZ = "";
+                Flag_QZ_Temp = false;
                 // Flag_E is always false here, so the Excel-only branch never runs and each column
                 // goes through the database definition.
                 bool Flag_E = false;
@@ -985,10 +989,10 @@ namespace Common
                         StrSaveDataTarNameList[i] = Str_TarName;
                         StrTarTitleList[i] = Str_TarTitle;
                         TargetIDList[i] = TarListID;
-                        if (Str_Data != "")
+                        if (i > 0)
                         {
-                            // The finished value of the previous target is stored one slot before
-                            // the current row; null slots are removed afterwards.
+                            // The finished value of the previous target, empty or not, is stored
+                            // one slot before the current row; null slots are removed afterwards.
                             StrSaveDataList[i - 1] = Str_Data;
                             Str_Data = Str_TextData;
                         }
@@ -1004,9 +1008,8 @@ namespace Common
                 }
                 //去除空对象
                 System.Collections.Generic.List<string> my_List = new System.Collections.Generic.List<string>();
-                // Empty entries are removed so names, titles and values line up again, one entry
-                // per target; an empty value would drop out and shift the data list against the
-                // names.
+                // Null entries are removed so names, titles and values line up again, one entry
+                // per target; an empty value is kept in its place.
                 foreach (string item in StrSaveDataTarNameList)//考虑到其他定义的数组用一样效率的数组的拼接，这里将字符数组转换为list
                     if (!String.IsNullOrEmpty(item))    //非空检查
                         my_List.Add(item);
@@ -1020,7 +1023,7 @@ namespace Common
 
                 my_List = new System.Collections.Generic.List<string>();
                 foreach (string item in StrSaveDataList)
-                    if (!String.IsNullOrEmpty(item))    //非空检查
+                    if (item != null)    //非空检查
                         my_List.Add(item);
                 StrSaveDataList = my_List.ToArray();
 

@@ -107,6 +107,134 @@ namespace Template_Self_Print.Tests
             Assert.Equal("0009", db.Scalar("select TextData from Target_List where TarID=" + ser));
         }
 
+        static Bitmap[] Preview(string modName, string[] titles, string[][] rows)
+        {
+            using (var dialogs = new Dialogs())
+            {
+                Bitmap[] pages = Template.Preview(dialogs, () => PubFun.PriLab(modName, "PDF", titles, rows, false));
+                Assert.Empty(dialogs.Messages);
+                return pages;
+            }
+        }
+
+        [Fact]
+        public void OnATwoColumnSheetEachElementIsDrawnInItsColumnAndNothingPastTheLastLabel()
+        {
+            var t = new Template(db, 60, 60); // 236 x 236 print units a label
+            t.Text("text1", "AB", 0, 10);
+            t.Set(24, "True"); // centred in the label
+            t.Set(26, "0");
+            t.Barcode("barcode1", "QR", "Q1", 10, 40, 60, 60);
+            t.Set(16, "1.5");
+            t.Line("rec,120,40,40,40,Black,1,,True,False"); // a filled circle
+            t.Line("rec,175,140,40,40,White,2,,False"); // an outline
+            t.Text("text2", "I", 10, 200);
+            t.Set(17, "1"); // drawn once more over the page
+            t.Save("两列");
+            Bitmap[] pages;
+            PubFun.LabColCnt = 2;
+            try
+            {
+                pages = Preview("两列", new[] { "编码" }, new[] { new[] { "a" }, new[] { "b" }, new[] { "c" } });
+            }
+            finally
+            {
+                PubFun.LabColCnt = 1;
+            }
+
+            Assert.Equal(2, pages.Length);
+            Bitmap p = pages[0];
+            int text = Template.Ink(p, new Rectangle(0, 5, 236, 30));
+            Assert.InRange(Template.Ink(p, new Rectangle(236, 5, 236, 30)), text * 0.9, text * 1.1 + 1);
+            Assert.True(text > 20);
+            int qr = Template.Ink(p, new Rectangle(0, 30, 110, 110));
+            Assert.Equal("Q1", Template.Decode(p, BarcodeFormat.QR_CODE, new Rectangle(236, 30, 110, 110)));
+            Assert.InRange(Template.Ink(p, new Rectangle(236, 30, 110, 110)), qr * 0.9, qr * 1.1);
+            Assert.True(Template.Ink(p, new Rectangle(236 + 120, 40, 40, 40)) > 500);
+            Assert.True(Template.Ink(p, new Rectangle(236 + 172, 145, 6, 30)) > 0); // the outline's left side
+            Assert.Equal(0, Template.Ink(p, new Rectangle(220, 136, 150, 8))); // and nothing between the two
+            // the overlay: no "null" for want of title data; on page 2, only the third label
+            Assert.Equal(0, Template.Ink(p, new Rectangle(22, 195, 40, 30)));
+            Assert.True(Template.Ink(pages[1], new Rectangle(0, 190, 236, 40)) > 0);
+            Assert.Equal(0, Template.Ink(pages[1], new Rectangle(236, 190, 236, 46)));
+        }
+
+        [Fact]
+        public void CentredTextWrapsOntoAllTheLinesItNeedsAndAScaledOneKeepsItsScaleOnEachLine()
+        {
+            // as many W as fit on a line of the label (measured as pd_PrintPage does), twice, and one more
+            int n = 1;
+            float h;
+            using (var bmp = new Bitmap(1, 1))
+            {
+                bmp.SetResolution(100, 100);
+                using (Graphics g = Graphics.FromImage(bmp))
+                using (var f = new Font("DejaVu Sans", 14))
+                {
+                    while (g.MeasureString(new string('W', n + 1), f).Width < 60 / 25.4f * 100) n++;
+                    h = g.MeasureString("W", f).Height;
+                }
+            }
+            string text = new string('W', 2 * n + 1);
+            var t = new Template(db, 60, 70); // 236 x 276
+            t.Text("text1", text, 0, 10);
+            t.Set(24, "True");
+            t.Set(26, "0");
+            t.Text("text2", text, 0, 150);
+            t.Set(24, "True");
+            t.Set(26, "0");
+            t.Set(30, "2"); // twice as high
+            t.Save("换行");
+
+            Bitmap p = Preview("换行", null, null).Single();
+            Assert.True(Template.Ink(p, new Rectangle(0, (int)(10 + 2 * h + 2), 236, (int)h - 4)) > 10); // the third line
+            Assert.Equal(0, Template.Ink(p, new Rectangle(0, 85, 236, 60))); // text2's lines all at 150 and below
+            Assert.True(Template.Ink(p, new Rectangle(0, 150, 236, 126)) > 1000);
+        }
+
+        [Fact]
+        public void BarcodeLinesWithMoreFieldsAFractionalCaptionSizeOrACommaAreReadInPlace()
+        {
+            var t = new Template(db, 60, 50);
+            t.Barcode("barcode1", "QR", "B-24", 10, 10, 70, 70);
+            t.Set(22, "True"); // 24 fields: the flags are 18 and 19
+            t.Set(23, "x");
+            t.Barcode("barcode2", "QR", "B-CAP", 120, 10, 70, 70);
+            t.Set(5, "True");
+            t.Text("textbarcode2", "B-CAP", 120, 90);
+            t.Set(9, "10.5");
+            t.Barcode("barcode3", "DataMatrix", "D,M", 10, 110, 40, 40);
+            t.Set(17, "2"); // the ratio, one field on for the comma
+            t.Save("条码行");
+
+            Bitmap p = Preview("条码行", null, null).Single();
+            Assert.Equal("B-24", Template.Decode(p, BarcodeFormat.QR_CODE, new Rectangle(0, 0, 110, 100)));
+            Assert.Equal("B-CAP", Template.Decode(p, BarcodeFormat.QR_CODE, new Rectangle(110, 0, 126, 88)));
+            Assert.True(Template.Ink(p, new Rectangle(118, 88, 100, 25)) > 20);
+            Assert.Equal("D,M", Template.Decode(p, BarcodeFormat.DATA_MATRIX, new Rectangle(0, 100, 110, 97)));
+            Assert.True(Template.Ink(p, new Rectangle(55, 110, 35, 80)) > 100); // 80 wide
+        }
+
+        [Fact]
+        public void CopiesOfAPageKeepItsSerialAndTheNextPageAdvancesIt()
+        {
+            var t = new Template(db, 60, 40);
+            int ser = t.Barcode("barcode1", "CODE128", "0000", 10, 10, 200, 60);
+            t.Part(ser, 6, "0007");
+            t.Save("副本");
+            Bitmap[] pages;
+            PubFun.PriSerCnt = 2;
+            try
+            {
+                pages = Preview("副本", null, new[] { new string[0], new string[0] });
+            }
+            finally
+            {
+                PubFun.PriSerCnt = 1;
+            }
+            Assert.Equal(new[] { "0008", "0008", "0009", "0009" }, pages.Select(p => Template.Decode(p, BarcodeFormat.CODE_128, new Rectangle(0, 0, 236, 90))));
+        }
+
         [Fact]
         public void AUniqueFieldStopsTheJobWhenItsValueWasPrintedBefore()
         {

@@ -111,6 +111,8 @@ namespace Template_Self_Print.Tests
             // without flag the serial stays
             Assert.Equal(fixedPart + "002D", PubFun.GetText("text1", false, 1, "", 0));
             Assert.Equal("0045", TextOf(serial));
+            // a "域F:" source names Excel columns: each label column gets the print row's value
+            Assert.Equal("螺母" + PubFun.StrFG + "螺母", PubFun.GetText("text1", true, 2, "域F:品名", 0));
         }
 
         [Fact]
@@ -157,6 +159,28 @@ namespace Template_Self_Print.Tests
             Assert.Equal(new object[] { "P-A1" }, PubFun.al_qz.ToArray());
             Assert.Equal(new object[] { "-螺母" + year }, PubFun.al_hz.ToArray());
             Assert.Equal(new object[] { serial }, PubFun.al_ser_id.ToArray());
+
+            // two label columns through a reference whose own part refers on to a serial: each column
+            // has the same text before and after it
+            int t7 = Tar("text7"), t8 = Tar("text8"), t9 = Tar("text9");
+            Part(t9, 0, 0, "Q");
+            int serial9 = Part(t9, 1, 6, "0005");
+            Part(t9, 2, 0, "Z");
+            Part(t8, 0, 1, "", son: t9.ToString());
+            Part(t7, 0, 0, "P-");
+            Part(t7, 1, 1, "", son: t8.ToString());
+            PubFun.al_ser_id_list.Add(serial9);
+            PubFun.al_ser_list.Add("0005");
+            PubFun.al_jinzhi_list.Add("10");
+            PubFun.PriLabNum = 2;
+            try
+            {
+                Assert.Equal("P-Q0005Z" + PubFun.StrFG + "P-Q0005Z", PubFun.GetTextA("text7", true, 2, "", 0));
+            }
+            finally
+            {
+                foreach (var al in new[] { PubFun.al_ser_id_list, PubFun.al_ser_list, PubFun.al_jinzhi_list }) al.Clear();
+            }
         }
 
         [Fact]
@@ -179,6 +203,7 @@ namespace Template_Self_Print.Tests
         {
             db.Execute("insert into ModInf(ID,ModName) values (0,'标签A'),(5,'标签B')");
             int t1 = Tar("text1", "品名", 1, 2), b1 = Tar("barcode1", "批号", 1, 1), t2 = Tar("text2", "", 0, 3), t3 = Tar("text3", "客户", 0, 4);
+            int t4 = Tar("text4", "备注", 0, 3); // titled, with an empty text
             int t9 = Tar("text9", "规格", 0, 1, 5);
             int pb = Part(b1, 0, 0, "B7"), p1 = Part(t1, 0, 0, "螺");
             Part(t1, 1, 0, "母");
@@ -186,16 +211,17 @@ namespace Template_Self_Print.Tests
             Part(t3, 0, 1, "A", son: t2.ToString()); // a reference is left out
             int p3 = Part(t3, 1, 0, "甲");
             Part(t9, 0, 0, "9");
+            int p4 = Part(t4, 0, 0, "");
 
             PubFun.InitSaveData();
             Assert.Equal(new[] { "barcode1", "text1" }, PubFun.StrSaveDataTarNameList);
             Assert.Equal(new string[2], PubFun.StrSaveDataList);
 
             PubFun.InitSaveDataA("标签A");
-            Assert.Equal(new[] { "barcode1", "text1", "text3" }, PubFun.StrSaveDataTarNameList);
-            Assert.Equal(new[] { "批号", "品名", "客户" }, PubFun.StrTarTitleList);
-            Assert.Equal(new[] { "B7", "螺母", "甲" }, PubFun.StrSaveDataList);
-            Assert.Equal(new[] { pb, p1, p3 }, PubFun.TargetIDList);
+            Assert.Equal(new[] { "barcode1", "text1", "text4", "text3" }, PubFun.StrSaveDataTarNameList);
+            Assert.Equal(new[] { "批号", "品名", "备注", "客户" }, PubFun.StrTarTitleList);
+            Assert.Equal(new[] { "B7", "螺母", "", "甲" }, PubFun.StrSaveDataList);
+            Assert.Equal(new[] { pb, p1, p4, p3 }, PubFun.TargetIDList);
         }
 
         [Fact]

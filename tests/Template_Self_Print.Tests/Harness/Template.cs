@@ -53,6 +53,21 @@ namespace Template_Self_Print.Tests.Harness
                 tarId, dataType, textData, filedName, dtTypeSerLen, son);
         }
 
+        /// <summary>Sets field i of the last line (as Split(',') counts it), adding "0" fields up to i.</summary>
+        public void Set(int i, object value)
+        {
+            List<string> f = lines[lines.Count - 1].Split(',').ToList();
+            while (f.Count <= i) f.Add("0");
+            f[i] = Convert.ToString(value);
+            lines[lines.Count - 1] = string.Join(",", f);
+        }
+
+        /// <summary>A line as written (rec, line, image: no Target row).</summary>
+        public void Line(string line)
+        {
+            lines.Add(line);
+        }
+
         /// <summary>Saves the lines as ModInf row 0 under that name.</summary>
         public void Save(string modName)
         {
