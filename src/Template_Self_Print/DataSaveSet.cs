@@ -176,7 +176,7 @@ namespace Template_Self_Print
                 {
                     value = 1;
                 }
-                sqlcom = "update Target set SaveFlag=" + value + " where TarName='" + SqlText(name) + "'";
+                sqlcom = "update Target set SaveFlag=" + value + " where ModID=" + Common.PubFun.ModID + " AND TarName='" + SqlText(name) + "'";
                 Common.PubFun.ExecuteSql(sqlcom, Common.PubFun.CurDBType);
             }
         }
@@ -206,7 +206,8 @@ namespace Template_Self_Print
                 MessageBox.Show("输入行号格式不正确!");
                 return;
             }
-            int index = Convert.ToInt16(name);
+            // A number too large to read is out of range too (index 0).
+            int.TryParse(name, out int index);
             DataGridView dgw = new DataGridView();
             dgw = dgwDataSource;
             // The valid range is 1 to the row count.

@@ -250,8 +250,9 @@ namespace Template_Self_Print
                 }
                 dgw.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;            //自动列宽
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
 
         }
@@ -411,9 +412,9 @@ namespace Template_Self_Print
             if (op.ShowDialog() == DialogResult.OK)
             {
                 string localFilePath = op.FileName;
-                // Extension is the text after the last dot, compared case-sensitively:
-                // "data.v2.xlsx" gives "xlsx".
-                string fileExt = localFilePath.Substring(localFilePath.LastIndexOf('.') + 1, localFilePath.Length - localFilePath.LastIndexOf('.') - 1);
+                // Extension is the text after the last dot, in lower case:
+                // "data.v2.XLSX" gives "xlsx".
+                string fileExt = localFilePath.Substring(localFilePath.LastIndexOf('.') + 1, localFilePath.Length - localFilePath.LastIndexOf('.') - 1).ToLower();
                 ISheet sheet = null;
 
                 if (fileExt == "xlsx")
@@ -530,9 +531,9 @@ namespace Template_Self_Print
             PrintDocument pd = new PrintDocument();
             // PaperSize takes hundredths of an inch. For example, width 50, LabJGX 2, XSToMM 25.4,
             // LabColCnt 1: 52 / 25.4 * 100 ≈ 204.7, which Convert.ToInt32 rounds to 205. Height is
-            // also multiplied by LabColCnt.
+            // multiplied by the row count LabRowCnt, with the row gap LabJGY.
             PaperWid = (PaperWid + Common.PubFun.LabJGX) / Common.PubFun.XSToMM * 100 * Common.PubFun.LabColCnt;
-            PaperHei = (PaperHei + Common.PubFun.LabJGX) / Common.PubFun.XSToMM * 100 * Common.PubFun.LabColCnt;
+            PaperHei = (PaperHei + Common.PubFun.LabJGY) / Common.PubFun.XSToMM * 100 * Common.PubFun.LabRowCnt;
             //如果打印份数指定为y，则确保循环y次，不受打印机张数限制
             if (Common.PubFun.LabType == 0)
             {

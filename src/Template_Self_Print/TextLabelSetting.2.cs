@@ -80,10 +80,10 @@ namespace Template_Self_Print
                 bool ret = Common.PubFun.ExecuteSqlReturnBool(SqlState, Common.PubFun.CurDBType);
 
 
-                // The date-format list is cleared and refilled here, replacing the items the
-                // constructor added.
+                // The date-format list is cleared and refilled here by the constructor's rule,
+                // replacing the items the constructor added.
                 cb5_DateFormat.Items.Clear();
-                if (Common.PubFun.JiaMi || Common.PubFun.CusBDTest || Common.PubFun.CusBDPCSer || Common.PubFun.RenSuFlag)
+                if (Common.PubFun.JiaMi || Common.PubFun.CusBDTest || Common.PubFun.CusBDPCSer || Common.PubFun.RenSuFlag || Common.PubFun.CurDBType == 2)
                 {
                     for (int i = 0; i < Common.PubFun.DataTypeList.Length; i++)
                     {
@@ -557,8 +557,9 @@ namespace Template_Self_Print
                 MessageBox.Show("请先在左侧选择行!");
                 return;
             }
-            // Only items 0 and 5 allow the edit checkbox; every other source disables it.
-            if (cbDataSource.SelectedIndex == 0 || cbDataSource.SelectedIndex == 5) cbBianJi.Enabled = true;
+            // Only items 0 and 5 allow the edit checkbox, and only for an administrator; every other
+            // source disables it.
+            if ((cbDataSource.SelectedIndex == 0 || cbDataSource.SelectedIndex == 5) && Common.PubFun.AdmFlag) cbBianJi.Enabled = true;
             else cbBianJi.Enabled = false;
 
             string DSText = cbDataSource.Text;
@@ -641,6 +642,7 @@ namespace Template_Self_Print
                         string ControlNameAll = frm.Name + fengefu + type.BaseType.Name + fengefu + frm.Text;
                         cb1_FormName.Items.Add(ControlNameAll);
                         cb2_FormName.Items.Add(ControlNameAll);
+                        frm.Dispose();
                     }
                 }
             }
@@ -680,6 +682,7 @@ namespace Template_Self_Print
                             }
                         }
                     }
+                    frm.Dispose();
                 }
             }
         }
@@ -716,6 +719,7 @@ namespace Template_Self_Print
                             }
                         }
                     }
+                    frm.Dispose();
                 }
             }
         }
@@ -735,16 +739,15 @@ namespace Template_Self_Print
                         num3_RowIndex.Value = 0;
                         num3_ColumnIndex.Value = 0;
                         NPOI.SS.UserModel.IWorkbook workbook = null;
-                        // The extension check is case-sensitive, so ".XLSX" produces no workbook
-                        // and shows the format message.
-                        if (Path.GetExtension(excelFileName) == ".xlsx")
+                        // The extension check ignores case, so ".XLSX" is read as ".xlsx".
+                        if (Path.GetExtension(excelFileName).ToLower() == ".xlsx")
                         {
                             using (FileStream fs = new FileStream(excelFileName, FileMode.Open, FileAccess.Read))
                             {
                                 workbook = new NPOI.XSSF.UserModel.XSSFWorkbook(fs);
                             }
                         }
-                        else if (Path.GetExtension(excelFileName) == ".xls")
+                        else if (Path.GetExtension(excelFileName).ToLower() == ".xls")
                         {
                             using (FileStream fs = new FileStream(excelFileName, FileMode.Open, FileAccess.Read))
                             {
@@ -766,8 +769,9 @@ namespace Template_Self_Print
                     }
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
 

@@ -150,6 +150,7 @@ namespace Template_Self_Print
                                 }
                             }
                         }
+                        frm.Dispose();
                     }
                 }
             }
@@ -184,9 +185,9 @@ namespace Template_Self_Print
                 cb3_ColumnName.SelectedIndex = cIndex;
                 string FilePath = tb3_FilePath.Text;
                 IWorkbook workbook = null;
-                // The extension is taken from the part after the first '.'. A path with another
-                // dot earlier in it falls to default, leaves workbook null and returns.
-                switch (FilePath.Split('.')[1])
+                // The extension is the file's own, after its last '.', in any case. Another
+                // extension falls to default, leaves workbook null and returns.
+                switch (Path.GetExtension(FilePath).TrimStart('.').ToLower())
                 {
                     case "xlsx":
                         {
@@ -222,8 +223,9 @@ namespace Template_Self_Print
 
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
 

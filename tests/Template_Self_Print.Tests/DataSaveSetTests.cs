@@ -119,6 +119,7 @@ namespace Template_Self_Print.Tests
         [Fact]
         public void AUsedTitleIsRefusedAndTheSaveTickWritesSaveFlag()
         {
+            db.Execute("insert into Target(ModID,TarName,TarTitle,SaveFlag,[Order]) values (5,'text2','',0,2)");
             var dialogs = new Dialogs();
             using (DataSaveSet f = Open())
             using (dialogs)
@@ -134,7 +135,8 @@ namespace Template_Self_Print.Tests
 
                 // the cell holds its value from before the click: unticked is being ticked
                 Ui.Call(dgw, "OnCellClick", new DataGridViewCellEventArgs(3, 0));
-                Assert.Equal(1, db.Scalar("select SaveFlag from Target where TarName='text2'"));
+                Assert.Equal(1, db.Scalar("select SaveFlag from Target where ModID=0 and TarName='text2'"));
+                Assert.Equal(0, db.Scalar("select SaveFlag from Target where ModID=5 and TarName='text2'")); // another template's
                 Ui.Call(dgw, "OnCellClick", new DataGridViewCellEventArgs(3, 1));
                 Assert.Equal(0, db.Scalar("select SaveFlag from Target where TarName='text1'"));
             }

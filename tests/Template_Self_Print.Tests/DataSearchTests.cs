@@ -178,7 +178,7 @@ namespace Template_Self_Print.Tests
             using (DataSearch f = Open())
                 Assert.False(Ui.Get<Button>(f, "btIn").Visible);
 
-            string xlsx = Path.Combine(dir, "in.xlsx"), xls = Path.Combine(dir, "in.xls");
+            string xlsx = Path.Combine(dir, "in.xlsx"), xls = Path.Combine(dir, "IN.XLS"); // the extension in any case
             Write(new XSSFWorkbook(), xlsx, "K2", "K4", "K5");
             Write(new HSSFWorkbook(), xls, "K5", "K6");
             PubFun.UserSty = "管理员";
