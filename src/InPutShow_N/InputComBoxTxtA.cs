@@ -37,6 +37,8 @@ namespace InPutShow_N
             InitializeComponent();
             // Keeps the dialog above the designer window while it is open.
             TopMost=true;
+            // A dialog closed without a button was not confirmed, whatever an earlier one said.
+            SetOKFlag = false;
         }
 
         /// <summary> 
@@ -246,8 +248,9 @@ namespace InPutShow_N
             // A blank or whitespace-only title keeps the designer's default "InputBox"; a null
             // title throws on Trim.
             if (Title.Trim() != string.Empty) InBox.Text = Title;
-            // comBox1 is a DropDownList, so setting Text only takes effect when it matches an item
-            // in the list.
+            // For text input comBox1 takes typing (the designer makes it a pick-only list), so the
+            // default is shown and can be edited.
+            InBox.comBox1.DropDownStyle = ComboBoxStyle.DropDown;
             if (DefaultResponse.Trim() != string.Empty) InBox.comBox1.Text = DefaultResponse;
             
             InBox.StartPosition = FormStartPosition.Manual;
@@ -268,6 +271,7 @@ namespace InPutShow_N
             InBox.StartPosition = Position;
             if (Title.Trim() != string.Empty)
                 InBox.Text = Title;
+            InBox.comBox1.DropDownStyle = ComboBoxStyle.DropDown;
             if (DefaultResponse.Trim() != string.Empty)
                 InBox.comBox1.Text = DefaultResponse;
            
@@ -289,6 +293,7 @@ namespace InPutShow_N
             InBox.StartPosition = Position;
             if (Title.Trim() != string.Empty)
                 InBox.Text = Title;
+            InBox.comBox1.DropDownStyle = ComboBoxStyle.DropDown;
             if (DefaultResponse.Trim() != string.Empty)
                 InBox.comBox1.Text = DefaultResponse;
           
@@ -302,6 +307,7 @@ namespace InPutShow_N
             InBox.StartPosition = Position;
             if (Title.Trim() != string.Empty)
                 InBox.Text = Title;
+            InBox.comBox1.DropDownStyle = ComboBoxStyle.DropDown;
             if (DefaultResponse.Trim() != string.Empty)
                 InBox.comBox1.Text = DefaultResponse;
             if (MulFlag)
@@ -425,13 +431,14 @@ namespace InPutShow_N
                          if (System.Drawing.Color.FromName(member.Name).IsKnownColor)
                              InBox.comBox4.Items.Add(member.Name);
                  }
-                 // Every KnownColor name is added as well, so names like "Red" appear twice in the
-                 // list.
+                 // Every other KnownColor name (system colours such as "Control") is added as
+                 // well; names already listed, like "Red", are not added twice.
                  Type colorType = typeof(System.Drawing.KnownColor);
                  string[] colors = System.Enum.GetNames(colorType);
                  foreach (string name in colors)
                  {
-                     InBox.comBox4.Items.Add(name);
+                     if (!InBox.comBox4.Items.Contains(name))
+                         InBox.comBox4.Items.Add(name);
                  }
              }
              else

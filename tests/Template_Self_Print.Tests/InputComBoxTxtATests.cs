@@ -13,6 +13,21 @@ namespace Template_Self_Print.Tests
         }
 
         [Fact]
+        public void TextInputShowsTheDefaultAndReturnsTheTypedText()
+        {
+            using (new Dialogs().Then(f =>
+            {
+                var box = Ui.Get<ComboBox>(f, "comBox1");
+                Assert.Equal("A-1", box.Text);
+                box.Text = "B-2";
+                Ui.Click(f, "button_Enter");
+            }))
+            {
+                Assert.Equal("B-2", InputComBoxTxtA.ShowInputBox(FormStartPosition.CenterScreen, "输入", "", "A-1", false, "NULL"));
+            }
+        }
+
+        [Fact]
         public void ListChoiceReturnsTheChosenItemAndNullOnCancel()
         {
             string[] list = { "A4", "A5", "B5" };
