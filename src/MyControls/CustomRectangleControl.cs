@@ -88,6 +88,7 @@ namespace MyControls
                     path.CloseFigure();
 
                     e.Graphics.DrawPath(pen, path);
+                    path.Dispose();
                 }
                 else
                 {
