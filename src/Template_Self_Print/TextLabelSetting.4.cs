@@ -225,7 +225,7 @@ namespace Template_Self_Print
                 IWorkbook workbook;
                 using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read))
                 {
-                    if (Path.GetExtension(path) == ".xls") workbook = new HSSFWorkbook(fs);
+                    if (Path.GetExtension(path).ToLower() == ".xls") workbook = new HSSFWorkbook(fs);
                     else workbook = new XSSFWorkbook(fs);
                 }
                 //同时设定ExcelFilePath、sheetnamecur、ExcelColumnsName、Pri_Text、DataMaxRow
