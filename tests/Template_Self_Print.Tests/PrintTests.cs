@@ -82,12 +82,7 @@ namespace Template_Self_Print.Tests
             PubFun.ExcelColumnsName = new[] { "名称", "编码", "产地" };
             string[][] rows = { new[] { "苹果", "A-001", "Shanghai" }, new[] { "香蕉", "B-002", "Beijing" } };
 
-            Bitmap[] pages;
-            using (var dialogs = new Dialogs())
-            {
-                pages = Template.Preview(dialogs, () => PubFun.PriLab("综合", "PDF", PubFun.ExcelColumnsName, rows, false));
-                Assert.Empty(dialogs.Messages);
-            }
+            Bitmap[] pages = Preview("综合", PubFun.ExcelColumnsName, rows);
 
             Assert.Equal(2, pages.Length);
             Assert.Equal(new Size(394, 315), pages[0].Size);
