@@ -8,7 +8,7 @@ using ZXing;
 
 namespace Template_Self_Print.Tests
 {
-    /// <summary>The barcode images of PubFun.7 and the checks and text rules of PubFun.8.</summary>
+    /// <summary>The barcode images of PubFun.Barcodes and the checks and text rules of PubFun.ChecksAndText.</summary>
     public class BarcodeTextTests
     {
         /// <summary>Reads the barcode back from the image (set on a white ground, as on a label).</summary>

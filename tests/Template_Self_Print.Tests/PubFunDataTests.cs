@@ -11,7 +11,7 @@ using Xunit;
 namespace Template_Self_Print.Tests
 {
     /// <summary>
-    /// The database methods (PubFun.6) and the PubFun calls that work on the template's data:
+    /// The database methods (PubFun.Database) and the PubFun calls that work on the template's data:
     /// an element's text from its parts, Excel data, the saved-field lists, grids and sheets.
     /// </summary>
     public class PubFunDataTests : IClassFixture<TestDatabase>
