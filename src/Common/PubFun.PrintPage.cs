@@ -35,10 +35,10 @@ namespace Common
             // job going.
             e.HasMorePages = true;
             AL_TarName = new ArrayList();
-            string FormulaOld;
+            string TextData;
             // The column count is also the loop bound for repeating shapes, lines and pictures
             // across a row.
-            int FCostCenterID = LabColCnt;
+            int ColCnt = LabColCnt;
             string[] LabelLines = null;
             string sqlString = "select LabInf,ID from ModInf";
             if (CusType == 1)
@@ -72,10 +72,10 @@ namespace Common
             LabelLines = RetPriLabInf(System.Text.RegularExpressions.Regex.Split(lingge, StrFenGe, RegexOptions.IgnoreCase));
             PriLines = LabelLines;
             PriLabInitFlag = true;
-            int FCostCenterCode = 1;
+            int RowCnt = 1;
             // LabType 1 fills LabRowCnt rows on each page; any other type prints one row.
-            if (LabType == 1) FCostCenterCode = LabRowCnt;
-            for (int i = 0; i < FCostCenterCode; i++)
+            if (LabType == 1) RowCnt = LabRowCnt;
+            for (int i = 0; i < RowCnt; i++)
             {
                 int PriTarNum = 0;
                 if (CusType == 0 || CusType == 2)
@@ -106,11 +106,11 @@ namespace Common
                         // and any title lookup.
                         if (CtrlData != "" && PriTarName == CtrlSoureName)
                         {
-                            FormulaOld = CtrlData;
+                            TextData = CtrlData;
                         }
                         else
                         {
-                            FormulaOld = LabelContent[5];
+                            TextData = LabelContent[5];
 
                             String strTarTitle = "";
                             if (!(LabelContent.Length < 19))
@@ -126,37 +126,35 @@ namespace Common
                                     // case the serial or field value is computed instead.
                                     if (strTitleData == "null")
                                     {
-                                        Boolean findserial1 = RetUpdFlag(PriTarName, LabelContent[3], FormulaOld);
-                                        if (findserial1)
+                                        if (RetUpdFlag(PriTarName, LabelContent[3], TextData))
                                         {
-                                            String rephString = GetText(PriTarName, UpdSerFlag, FCostCenterID, FormulaOld, PriTarNum);
-                                            if (rephString != "") FormulaOld = rephString;
+                                            String rephString = GetText(PriTarName, UpdSerFlag, ColCnt, TextData, PriTarNum);
+                                            if (rephString != "") TextData = rephString;
                                         }
                                     }
-                                    else FormulaOld = strTitleData;
+                                    else TextData = strTitleData;
                                 }
                             }
                             else
                             {
                                 // In list mode, a screen field spanning several columns takes its
                                 // values from the column list for this label index.
-                                if (LabelContent[3] == "Screen" && FCostCenterID > 1)
+                                if (LabelContent[3] == "Screen" && ColCnt > 1)
                                 {
                                     //清单模式
-                                    FormulaOld = RetColumnsListData(FCostCenterID, FormulaOld, PriTarNum);
+                                    TextData = RetColumnsListData(ColCnt, TextData, PriTarNum);
                                 }
                                 else
                                 {
-                                    Boolean findserial1 = RetUpdFlag(PriTarName, LabelContent[3], FormulaOld);
-                                    if (findserial1)
+                                    if (RetUpdFlag(PriTarName, LabelContent[3], TextData))
                                     {
-                                        String rephString = GetText(PriTarName, UpdSerFlag, FCostCenterID, FormulaOld, PriTarNum);
-                                        if (rephString != "") FormulaOld = rephString;
+                                        String rephString = GetText(PriTarName, UpdSerFlag, ColCnt, TextData, PriTarNum);
+                                        if (rephString != "") TextData = rephString;
                                     }
                                 }
                             }
                         }
-                        if (FormulaOld != null && FormulaOld != "")
+                        if (TextData != null && TextData != "")
                         {
                             Point point1 = Getpoint(LabelContent[6], LabelContent[7]);
                             string FText1 = LabelContent[14];
@@ -167,47 +165,47 @@ namespace Common
                             {
                                 if (FText1.Equals("Regular"))
                                 {
-                                    f1 = new System.Drawing.Font(FontName, (float)FontSize, System.Drawing.FontStyle.Regular);
+                                    f1 = new System.Drawing.Font(FontName, FontSize, System.Drawing.FontStyle.Regular);
                                 }
                                 else if (FText1.Equals("Bold"))
                                 {
-                                    f1 = new System.Drawing.Font(FontName, (float)FontSize, System.Drawing.FontStyle.Bold);
+                                    f1 = new System.Drawing.Font(FontName, FontSize, System.Drawing.FontStyle.Bold);
                                 }
                                 else if (FText1.Equals("Italic"))
                                 {
-                                    f1 = new System.Drawing.Font(FontName, (float)FontSize, System.Drawing.FontStyle.Italic);
+                                    f1 = new System.Drawing.Font(FontName, FontSize, System.Drawing.FontStyle.Italic);
                                 }
                                 else if (FText1.Equals("Strikeout"))
                                 {
-                                    f1 = new System.Drawing.Font(FontName, (float)FontSize, System.Drawing.FontStyle.Strikeout);
+                                    f1 = new System.Drawing.Font(FontName, FontSize, System.Drawing.FontStyle.Strikeout);
                                 }
                                 else if (FText1.Equals("Underline"))
                                 {
-                                    f1 = new System.Drawing.Font(FontName, (float)FontSize, System.Drawing.FontStyle.Underline);
+                                    f1 = new System.Drawing.Font(FontName, FontSize, System.Drawing.FontStyle.Underline);
                                 }
                                 else if (FText1.Equals("Bold | Italic"))
                                 {
-                                    f1 = new System.Drawing.Font(FontName, (float)FontSize, System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic);
+                                    f1 = new System.Drawing.Font(FontName, FontSize, System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic);
                                 }
 
                             }
 
                             // StrFG separates per-column values inside one field.
-                            string[] FChildrens = System.Text.RegularExpressions.Regex.Split(FormulaOld, StrFG, RegexOptions.IgnoreCase);
+                            string[] StrList = System.Text.RegularExpressions.Regex.Split(TextData, StrFG, RegexOptions.IgnoreCase);
 
                             //填充打印列横向
-                            for (int k = 0; k < FChildrens.Length; k++)
+                            for (int k = 0; k < StrList.Length; k++)
                             {
                                 // A split value fills one column per part, only when there are no
                                 // more parts than columns and more than one column. Otherwise the
                                 // whole value is drawn once per part.
-                                if (FChildrens.Length <= FCostCenterID && FCostCenterID > 1)
+                                if (StrList.Length <= ColCnt && ColCnt > 1)
                                 {
-                                    FormulaOld = FChildrens[k];
+                                    TextData = StrList[k];
                                 }
-                                if (FormulaOld.Contains("画圆点"))
+                                if (TextData.Contains("画圆点"))
                                 {
-                                    string[] strCircle = FormulaOld.Split(';');
+                                    string[] strCircle = TextData.Split(';');
                                     int w = 8;
                                     int h = w;
                                     if (strCircle.Length == 2)
@@ -226,7 +224,7 @@ namespace Common
                                         }
                                     }
                                     SolidBrush    forebrush = new SolidBrush(System.Drawing.Color.Black);
-                                    e.Graphics.FillEllipse(forebrush, new Rectangle((int)point1.X, (int)point1.Y, w, h));
+                                    e.Graphics.FillEllipse(forebrush, new Rectangle(point1.X, point1.Y, w, h));
                                    
                                 }
                                 else
@@ -248,12 +246,12 @@ namespace Common
                                         // Each column moves by the label width plus the gap, and
                                         // each row by the label height plus the gap, in the same
                                         // page units.
-                                        float fXX = point1.X + (int)k * ((LabWid + LabJGX) / Convert.ToSingle(XSToMM) * 100);
-                                        float fYY = point1.Y + (int)i * ((LabHei + LabJGY) / Convert.ToSingle(XSToMM) * 100);
+                                        float fXX = point1.X + k * ((LabWid + LabJGX) / Convert.ToSingle(XSToMM) * 100);
+                                        float fYY = point1.Y + i * ((LabHei + LabJGY) / Convert.ToSingle(XSToMM) * 100);
                                         float sumX = fXX;
                                         float sumY = fYY;
                                         bool PageCenterFlag = false;
-                                        float PageCenterWid = 0;
+                                        float NewLinePY = 0;
                                         if (!(LabelContent.Length < 25))
                                         {
                                             if (LabelContent[24] == "True") PageCenterFlag = true;
@@ -261,7 +259,7 @@ namespace Common
 
                                         if (LabelContent.Length >= 26 && LabelContent[25] != "0")
                                         {
-                                            if (IsFloat(LabelContent[25])) PageCenterWid = Convert.ToSingle(LabelContent[25]);
+                                            if (IsFloat(LabelContent[25])) NewLinePY = Convert.ToSingle(LabelContent[25]);
                                         }
                                         if (!(LabelContent.Length < 29))
                                         {
@@ -272,11 +270,11 @@ namespace Common
                                             // so nothing from this page is stored.
                                             if (LabelContent[28] == "True" && !PriRepeatFlag) //打印过的唯一数据不能重复打印，或者部分数据无效
                                             {
-                                                if(CFPD(PriTarName,FormulaOld))
+                                                if(CFPD(PriTarName,TextData))
                                                 {
                                                     e.HasMorePages = false;
                                                     PriYCFlag = true;
-                                                    MessageBox.Show("数据【" + FormulaOld + "】不能重复!");
+                                                    MessageBox.Show("数据【" + TextData + "】不能重复!");
                                                     return;
 
                                                 }
@@ -343,7 +341,7 @@ namespace Common
                                             }
 
                                             //打印字体不换行
-                                            String tempdata = FormulaOld;
+                                            String tempdata = TextData;
                                             SizeF size = e.Graphics.MeasureString(tempdata, f1);
                                             // Text that fits on one line is centred in the usable
                                             // width, unless a left offset is given.
@@ -382,9 +380,9 @@ namespace Common
                                                 e.Graphics.TranslateTransform(-(int)fXX, -(int)fYY);
                                                 if (scaleX != 1 || scaleY != 1)
                                                 {
-                                                    e.Graphics.DrawString(FormulaOld, f1, Brushes.Black, (int)((1f / scaleX) * fXX), (int)((1f / scaleY) * fYY));
+                                                    e.Graphics.DrawString(TextData, f1, Brushes.Black, (int)((1f / scaleX) * fXX), (int)((1f / scaleY) * fYY));
                                                 }
-                                                else e.Graphics.DrawString(FormulaOld, f1, Brushes.Black, (int)fXX, (int)fYY);
+                                                else e.Graphics.DrawString(TextData, f1, Brushes.Black, (int)fXX, (int)fYY);
                                                 e.Graphics.ResetTransform();
                                             }
                                             else
@@ -399,13 +397,13 @@ namespace Common
                                                 // starts again from there. The last part is drawn
                                                 // when m passes the end of the text, so m runs one
                                                 // past it.
-                                                for (int m = ssum; m <= FormulaOld.Length + 1; m++)
+                                                for (int m = ssum; m <= TextData.Length + 1; m++)
                                                 {
-                                                    if (ssum + idCount > FormulaOld.Length)
+                                                    if (ssum + idCount > TextData.Length)
                                                     {
                                                         break;
                                                     }
-                                                    tempdata = FormulaOld.Substring(ssum, idCount);
+                                                    tempdata = TextData.Substring(ssum, idCount);
                                                     size = e.Graphics.MeasureString(tempdata, f1);
                                                     if (size.Width < WTWidth)
                                                     {
@@ -413,18 +411,18 @@ namespace Common
                                                     }
                                                     else
                                                     {
-                                                        tempdata = FormulaOld.Substring(ssum, idCount - 1);
+                                                        tempdata = TextData.Substring(ssum, idCount - 1);
                                                         size = e.Graphics.MeasureString(tempdata, f1);
                                                         if (ssum > 0) ssum = ssum + idCount - 1;
                                                         else ssum = m;
                                                         idCount = 1;
                                                     }
 
-                                                    if (idCount == 1 || m >= FormulaOld.Length)
+                                                    if (idCount == 1 || m >= TextData.Length)
                                                     {
-                                                        if (m > FormulaOld.Length || (idCount > 1 && m == FormulaOld.Length))
+                                                        if (m > TextData.Length || (idCount > 1 && m == TextData.Length))
                                                         {
-                                                            tempdata = FormulaOld.Substring(ssum);
+                                                            tempdata = TextData.Substring(ssum);
                                                             size = e.Graphics.MeasureString(tempdata, f1);
                                                             ssum = m;
                                                         }
@@ -434,17 +432,17 @@ namespace Common
                                                             if (PageLX != 0) fXX = PageLX;
                                                             else fXX = (WTWidth - size.Width) / 2;
                                                             // Wrapped lines are spaced by the measured line
-                                                            // height, or by PageCenterWid when that is set. Each
+                                                            // height, or by NewLinePY when that is set. Each
                                                             // line is raised by 2 units.
-                                                            if (PageCenterWid == 0) fYY = sumY + idd * size.Height - 2;
-                                                            else fYY = sumY + idd * PageCenterWid - 2;
+                                                            if (NewLinePY == 0) fYY = sumY + idd * size.Height - 2;
+                                                            else fYY = sumY + idd * NewLinePY - 2;
                                                         }
                                                         else if (angle == 180)
                                                         {
                                                             if (PageLX != 0) fXX = PageLX;
                                                             else fXX = WTWidth - (WTWidth - size.Width) / 2;
-                                                            if (PageCenterWid == 0) fYY = sumY + idd * size.Height - 2;
-                                                            else fYY = sumY + idd * PageCenterWid - 2;
+                                                            if (NewLinePY == 0) fYY = sumY + idd * size.Height - 2;
+                                                            else fYY = sumY + idd * NewLinePY - 2;
                                                         }
                                                         else if (angle == 90)
                                                         {
@@ -452,15 +450,15 @@ namespace Common
                                                             else fYY = (WTWidth - size.Width) / 2;
                                                             // At 90 and 270 degrees the lines stack along X,
                                                             // because the text runs vertically.
-                                                            if (PageCenterWid == 0) fXX = sumX + idd * size.Height - 2;
-                                                            else fXX = sumX + idd * PageCenterWid - 2;
+                                                            if (NewLinePY == 0) fXX = sumX + idd * size.Height - 2;
+                                                            else fXX = sumX + idd * NewLinePY - 2;
                                                         }
                                                         else if (angle == 270)
                                                         {
                                                             if (PageLX != 0) fYY = PageLX;
                                                             else fYY = WTWidth - (WTWidth - size.Width) / 2;
-                                                            if (PageCenterWid == 0) fXX = sumX + idd * size.Height - 2;
-                                                            else fXX = sumX + idd * PageCenterWid - 2;
+                                                            if (NewLinePY == 0) fXX = sumX + idd * size.Height - 2;
+                                                            else fXX = sumX + idd * NewLinePY - 2;
                                                         }
 
                                                         if (angle == 0 || angle == 180) fXX += sumX - point1.X;
@@ -492,16 +490,16 @@ namespace Common
                                             e.Graphics.TranslateTransform(-(int)fXX, -(int)fYY);
                                             if (scaleX != 1 || scaleY != 1)
                                             {
-                                                e.Graphics.DrawString(FormulaOld, f1, Brushes.Black, (int)((1f / scaleX) * fXX), (int)((1f / scaleY) * fYY));
+                                                e.Graphics.DrawString(TextData, f1, Brushes.Black, (int)((1f / scaleX) * fXX), (int)((1f / scaleY) * fYY));
                                             }
-                                            else e.Graphics.DrawString(FormulaOld, f1, Brushes.Black, (int)fXX, (int)fYY);
+                                            else e.Graphics.DrawString(TextData, f1, Brushes.Black, (int)fXX, (int)fYY);
                                             e.Graphics.ResetTransform();
                                         }
                                     }
-                                    else e.Graphics.DrawString(FormulaOld, f1, Brushes.Black, point1.X + ( k) * ((LabWid + LabJGX) / Convert.ToSingle(XSToMM) * 100), point1.Y + (i) * ((LabHei + LabJGY) / Convert.ToSingle(XSToMM) * 100));
+                                    else e.Graphics.DrawString(TextData, f1, Brushes.Black, point1.X + ( k) * ((LabWid + LabJGX) / Convert.ToSingle(XSToMM) * 100), point1.Y + (i) * ((LabHei + LabJGY) / Convert.ToSingle(XSToMM) * 100));
                                     // While a page is being repeated, values are not stored again,
                                     // so each printed value is saved once.
-                                    if (!PriRepeatFlag) SetSaveData(PriTarName, FormulaOld);
+                                    if (!PriRepeatFlag) SetSaveData(PriTarName, TextData);
                                 }
                             } //填充打印列横向
                         }
@@ -509,26 +507,26 @@ namespace Common
                         {
                             // Fields with empty values are also stored, so the saved record has an
                             // entry for every text field.
-                            if (!PriRepeatFlag) SetSaveData(PriTarName, FormulaOld);
+                            if (!PriRepeatFlag) SetSaveData(PriTarName, TextData);
                         }
                     }
                     else if (LabelContent[0] == "barcode")
                     {
                         int FMaxColNum1 = 0;
-                        int FmaxFontFW1 = 19;
+                        int BarFieldNum = 19;
                         // The number of base fields in a barcode line depends on which trailing
                         // fields hold True/False flags. Fields beyond that base count are a value
                         // split by the field separator.
-                        if ((LabelContent[LabelContent.Length - 1] == "False" || LabelContent[LabelContent.Length - 1] == "True") && (LabelContent[LabelContent.Length - 2] == "False" || LabelContent[LabelContent.Length - 2] == "True")) FmaxFontFW1 = MaxExcColNum;
-                        else if ((LabelContent[LabelContent.Length - 5] == "False" || LabelContent[LabelContent.Length - 5] == "True") && (LabelContent[LabelContent.Length - 6] == "False" || LabelContent[LabelContent.Length - 6] == "True")) FmaxFontFW1 = 24;
+                        if ((LabelContent[LabelContent.Length - 1] == "False" || LabelContent[LabelContent.Length - 1] == "True") && (LabelContent[LabelContent.Length - 2] == "False" || LabelContent[LabelContent.Length - 2] == "True")) BarFieldNum = MaxExcColNum;
+                        else if ((LabelContent[LabelContent.Length - 5] == "False" || LabelContent[LabelContent.Length - 5] == "True") && (LabelContent[LabelContent.Length - 6] == "False" || LabelContent[LabelContent.Length - 6] == "True")) BarFieldNum = 24;
 
                         // Extra fields are joined back with commas into field 6. FMaxColNum1 then
                         // holds how many extra fields shift every later index. For example, with a
                         // base of 19 and 21 fields, fields 6 to 8 are joined and later indexes
                         // move by 2.
-                        if (LabelContent.Length > FmaxFontFW1)
+                        if (LabelContent.Length > BarFieldNum)
                         {
-                            FMaxColNum1 = LabelContent.Length- (FmaxFontFW1-1);
+                            FMaxColNum1 = LabelContent.Length- (BarFieldNum-1);
                             string strpei1 = "";
                             for (int ii = 0; ii < FMaxColNum1; ii++)
                             {
@@ -544,11 +542,11 @@ namespace Common
                         string PriTarName = LabelContent[1];
                         if (CtrlData != "" && PriTarName == CtrlSoureName)
                         {
-                            FormulaOld = CtrlData;
+                            TextData = CtrlData;
                         }
                         else
                         {
-                            FormulaOld = LabelContent[6];
+                            TextData = LabelContent[6];
                             String strTarTitle = "";
                             if (!(LabelContent.Length < 18))
                             {
@@ -570,37 +568,35 @@ namespace Common
                                     {
                                         if (strTarTitle == "")
                                         {
-                                            Boolean findserial1 = RetUpdFlag(PriTarName, LabelContent[2], FormulaOld);
-                                            if (findserial1)
+                                            if (RetUpdFlag(PriTarName, LabelContent[2], TextData))
                                             {
-                                                String rephString = GetText(PriTarName, UpdSerFlag, FCostCenterID, FormulaOld, PriTarNum);
-                                                if (rephString != "") FormulaOld = rephString;
+                                                String rephString = GetText(PriTarName, UpdSerFlag, ColCnt, TextData, PriTarNum);
+                                                if (rephString != "") TextData = rephString;
                                             }
                                         }
-                                        else FormulaOld = "";
+                                        else TextData = "";
                                     }
-                                    else FormulaOld = strTitleData;
+                                    else TextData = strTitleData;
                                 }
                             }
                             else
                             {
-                                if (LabelContent[2] == "Screen" && FCostCenterID > 1)
+                                if (LabelContent[2] == "Screen" && ColCnt > 1)
                                 {
-                                    FormulaOld = RetColumnsListData(FCostCenterID, FormulaOld, PriTarNum);
+                                    TextData = RetColumnsListData(ColCnt, TextData, PriTarNum);
                                 }
                                 else
                                 {
-                                    Boolean findserial1 = RetUpdFlag(PriTarName, LabelContent[2], FormulaOld);
-                                    if (findserial1)
+                                    if (RetUpdFlag(PriTarName, LabelContent[2], TextData))
                                     {
-                                        String rephString = GetText(PriTarName, UpdSerFlag, FCostCenterID, FormulaOld, PriTarNum);
-                                        if (rephString != "") FormulaOld = rephString;
+                                        String rephString = GetText(PriTarName, UpdSerFlag, ColCnt, TextData, PriTarNum);
+                                        if (rephString != "") TextData = rephString;
                                     }
                                 }
                             }
                         }
                         // An empty value skips drawing and saving for this barcode.
-                        if (FormulaOld != null && FormulaOld != "")
+                        if (TextData != null && TextData != "")
                         {
                             Point point1 = Getpoint(LabelContent[7 + FMaxColNum1], LabelContent[8 + FMaxColNum1]);
                             PictureBox pictureBox1 = new PictureBox();
@@ -615,46 +611,46 @@ namespace Common
                                 {
                                     // This is the same uniqueness stop as for text fields. The
                                     // page is abandoned before any save or counter change.
-                                    if (CFPD(PriTarName, FormulaOld))
+                                    if (CFPD(PriTarName, TextData))
                                     {
                                         e.HasMorePages = false;
                                         PriYCFlag = true;
-                                        MessageBox.Show("数据【" + FormulaOld + "】不能重复!");
+                                        MessageBox.Show("数据【" + TextData + "】不能重复!");
                                         return;
 
                                     }
 
                                 }
                             }
-                            string barcoedata = LabelContent[4];
+                            string barcodeType = LabelContent[4];
                             Boolean barprint = Convert.ToBoolean(LabelContent[5]);
                             pictureBox1.SizeMode = PictureBoxSizeMode.StretchImage;
                             
                             // The image width gets a QRWid margin on each side. QR and DataMatrix
                             // images are made square using that width.
                             X1 = X1+ QRWid * 2;
-                            if (barcoedata == "QR" || barcoedata == "DataMatrix") Y1 =  X1;
+                            if (barcodeType == "QR" || barcodeType == "DataMatrix") Y1 =  X1;
                             pictureBox1.Width = X1;
                             pictureBox1.Height = Y1;
 
-                            string[] FChildrens = System.Text.RegularExpressions.Regex.Split(FormulaOld, StrFG, RegexOptions.IgnoreCase);
+                            string[] StrList = System.Text.RegularExpressions.Regex.Split(TextData, StrFG, RegexOptions.IgnoreCase);
                             // The draw point is moved right by one margin to match the widened
                             // image.
                             point1.X = point1.X + QRWid;
                             
                             //填充打印列横向
-                            for (int k = 0; k < FChildrens.Length; k++)
+                            for (int k = 0; k < StrList.Length; k++)
                             {
-                                if (FChildrens.Length <= FCostCenterID && FCostCenterID > 1)
+                                if (StrList.Length <= ColCnt && ColCnt > 1)
                                 {
-                                    FormulaOld = FChildrens[k];
+                                    TextData = StrList[k];
                                 }
                                 
 
 
-                                if (barcoedata == "QR")
+                                if (barcodeType == "QR")
                                 {
-                                    Image imagebarcode = CreateBarQR(X1, Y1, FormulaOld, 1);
+                                    Image imagebarcode = CreateBarQR(X1, Y1, TextData, 1);
                                     int iw2 = X1 - QRWid * 2;
                                     int ih2 = Y1 - QRWid * 2;
                                     pictureBox1.Image = imagebarcode;
@@ -667,35 +663,35 @@ namespace Common
                                     {
                                         // With no ratio given, a QR code is sized from its content
                                         // and the inner width without margins.
-                                        float cc = SetFBLSize(FormulaOld, iw2);
+                                        float cc = SetFBLSize(TextData, iw2);
                                         pictureBox1.Width = (int)Convert.ToInt16(cc * Convert.ToSingle(X1));
                                         pictureBox1.Height = (int)Convert.ToInt16(cc * Convert.ToSingle(Y1));
                                     }
                                 }
-                                else if (barcoedata == "CODE128")
+                                else if (barcodeType == "CODE128")
                                 {
-                                    pictureBox1.Image = CreateBarCode_128(X1, Y1, FChildrens[k]);
+                                    pictureBox1.Image = CreateBarCode_128(X1, Y1, StrList[k]);
                                 }
-                                else if (barcoedata == "EAN13")
+                                else if (barcodeType == "EAN13")
                                 {
                                     System.Drawing.Font fb = new System.Drawing.Font("宋体", 14);
-                                    GetEAN13Image(pictureBox1, FChildrens[k], fb);
+                                    GetEAN13Image(pictureBox1, StrList[k], fb);
                                     if (PriBily != 1)
                                     {
                                         pictureBox1.Width = (int)Convert.ToInt16(PriBily * Convert.ToSingle(X1));
                                         pictureBox1.Height = (int)Convert.ToInt16(PriBily * Convert.ToSingle(Y1));
                                     }
                                 }
-                                else if (barcoedata == "PDF417")
+                                else if (barcodeType == "PDF417")
                                 {
-                                    pictureBox1.Image = CreatePDF417(FChildrens[k], 1, 1);
+                                    pictureBox1.Image = CreatePDF417(StrList[k], 1, 1);
                                     if (PriBily != 1)
                                     {
                                         pictureBox1.Width = (int)Convert.ToInt16(PriBily * Convert.ToSingle(X1));
                                         pictureBox1.Height = (int)Convert.ToInt16(PriBily * Convert.ToSingle(Y1));
                                     }
                                 }
-                                else if (barcoedata == "DataMatrix")
+                                else if (barcodeType == "DataMatrix")
                                 {
                                     // DataMatrix reads its ratio from field 16 (shifted by the
                                     // extra fields), and falls back to 1.
@@ -710,9 +706,7 @@ namespace Common
                                         fnz = true;
                                     }
 
-                                    Image imagebarcode = CreateDataMatrix(X1, Y1, FormulaOld);
-
-                                    pictureBox1.Image = imagebarcode;
+                                    pictureBox1.Image = CreateDataMatrix(X1, Y1, TextData);
                                     if (PriBily != 1)
                                     {
                                         pictureBox1.Width = (int)Convert.ToInt16(PriBily * Convert.ToSingle(X1));
@@ -724,7 +718,7 @@ namespace Common
 
                                 // Each column's barcode value is stored under the barcode's field
                                 // name.
-                                if (!PriRepeatFlag) SetSaveData(PriTarName, FormulaOld);
+                                if (!PriRepeatFlag) SetSaveData(PriTarName, TextData);
                             }
                             // For a barcode that has readable text enabled, the first text line
                             // named "text" plus the barcode name is drawn under it. It shows the
@@ -743,29 +737,29 @@ namespace Common
                                     {
                                         if (LabelContent[2] == "text" + PriTarName)
                                         {
-                                            int FMaxColNum = 1;
+                                            int BlankSpace = 1;
 
-                                            if (!(LabelContent.Length < MaxExcColNum)) FMaxColNum = Convert.ToInt16(LabelContent[19]);
-                                            string FKHData = FChildrens[0];
-                                            FormulaOld = LabelContent[5];
-                                            float dir = 0;
+                                            if (!(LabelContent.Length < MaxExcColNum)) BlankSpace = Convert.ToInt16(LabelContent[19]);
+                                            string FKHData = StrList[0];
+                                            TextData = LabelContent[5];
+                                            float TextOffX = 0;
                                             if (LabelContent[5].Contains("域E:") && LabelContent.Length >= 24)
                                             {
-                                                FKHData = RetTextBlankSpace(FChildrens[0], FMaxColNum);
+                                                FKHData = RetTextBlankSpace(StrList[0], BlankSpace);
                                                 System.Drawing.Font fb = new System.Drawing.Font(LabelContent[8], Convert.ToSingle(LabelContent[9]));
                                                 SizeF size = e.Graphics.MeasureString(FKHData, fb);
                                                 // The field is placed at its start position plus
                                                 // half of the difference between the width in field
                                                 // 21 and the measured text width, plus the offset in
                                                 // field 22.
-                                                LabelContent[6] = Convert.ToString(Convert.ToInt16(LabelContent[MaxExcColNum]) + (int)((Convert.ToInt16(LabelContent[21]) - Convert.ToInt16(size.Width))/2)+Convert.ToInt16(LabelContent[22]));
-                                                dir = Convert.ToSingle(LabelContent[23]);
+                                                LabelContent[6] = Convert.ToString(Convert.ToInt16(LabelContent[MaxExcColNum]) + (Convert.ToInt16(LabelContent[21]) - Convert.ToInt16(size.Width))/2+Convert.ToInt16(LabelContent[22]));
+                                                TextOffX = Convert.ToSingle(LabelContent[23]);
                                             }
                                             point1 = Getpoint(LabelContent[6], LabelContent[7]);
                                             System.Drawing.Font fb1 = new System.Drawing.Font(LabelContent[8],Convert.ToSingle(LabelContent[9]));
-                                            for (int m = 0; m < FCostCenterID; m++)
+                                            for (int m = 0; m < ColCnt; m++)
                                             {
-                                                e.Graphics.DrawString(FKHData, fb1, Brushes.Black, point1.X +dir+ m * ((LabWid + LabJGX) / Convert.ToSingle(XSToMM) * 100), point1.Y + (i) * ((LabHei + LabJGY) / Convert.ToSingle(XSToMM) * 100));
+                                                e.Graphics.DrawString(FKHData, fb1, Brushes.Black, point1.X +TextOffX+ m * ((LabWid + LabJGX) / Convert.ToSingle(XSToMM) * 100), point1.Y + (i) * ((LabHei + LabJGY) / Convert.ToSingle(XSToMM) * 100));
                                             }
                                             break;
                                         }
@@ -794,7 +788,7 @@ namespace Common
                             {
                                 if (LabelContent[9] == "True") fkzflag = true;
                             }
-                            for (int k = 0; k < FCostCenterID; k++)
+                            for (int k = 0; k < ColCnt; k++)
                                 if (fkzflag == false) e.Graphics.FillEllipse(forebrush, new System.Drawing.Rectangle(Convert.ToInt32(point1.X + k * ((LabWid + LabJGX) / Convert.ToSingle(XSToMM) * 100)), Convert.ToInt32(point1.Y + i * ((LabHei + LabJGY) / Convert.ToSingle(XSToMM) * 100)), Rwid1, Rhei1));
                                 else
                                 {
@@ -805,7 +799,7 @@ namespace Common
                         else //矩形
                         {
                             System.Drawing.Brush forebrush = System.Drawing.Brushes.Black;
-                            for (int k = 0; k < FCostCenterID; k++)
+                            for (int k = 0; k < ColCnt; k++)
                             {
                                 if (LabelContent[5]== "White")
                                 {
@@ -831,7 +825,7 @@ namespace Common
                         Point point1 = Getpoint(LabelContent[1], LabelContent[2]);
                         int Rwid1 = Convert.ToInt32(LabelContent[3]);
                         int Rhei1 = Convert.ToInt32(LabelContent[4]);
-                        for (int k = 0; k < FCostCenterID; k++)//横向
+                        for (int k = 0; k < ColCnt; k++)//横向
                         {
                             if (LabType == 1)
                             {
@@ -855,7 +849,7 @@ namespace Common
                     }
                     else if (LabelContent[0] == "table")
                     {
-                        for (int k = 0; k < FCostCenterID; k++)//横向
+                        for (int k = 0; k < ColCnt; k++)//横向
                         {
                             Point point1 = Getpoint(LabelContent[1] + k * ((LabWid + LabJGX) / Convert.ToSingle(XSToMM) * 100), LabelContent[2] + (i) * ((LabHei + LabJGY) / Convert.ToSingle(XSToMM) * 100));
                         }
@@ -904,7 +898,7 @@ namespace Common
                             pictureBox1.Image = img;
                             int qw = Convert.ToInt32(LabelContent[3]);
                             int qh = Convert.ToInt32(LabelContent[4]);
-                            for (int k = 0; k < FCostCenterID; k++)
+                            for (int k = 0; k < ColCnt; k++)
                             {
                                 e.Graphics.DrawImage(pictureBox1.Image, point1.X + (k) * ((LabWid + LabJGX) / Convert.ToSingle(XSToMM) * 100), point1.Y + (i) * ((LabHei + LabJGY) / Convert.ToSingle(XSToMM) * 100), qw, qh);
                             }
@@ -926,7 +920,7 @@ namespace Common
                 
             }
             ///打印函数
-            for(int i=0;i<FCostCenterCode;i++)
+            for(int i=0;i<RowCnt;i++)
             {
                 for (int j = 0; j < LabelLines.Length; j++)
                 {
@@ -941,19 +935,18 @@ namespace Common
                     if (LabelContent[0] == "text" && (LabelContent.Length == 15 || (LabelContent.Length >= 16 && LabelContent[15] == "1")) && !(LabelContent[2].Contains("barcode")) && (LabelContent.Length >= 18 && LabelContent[17] == "1")) //文本内容
                     {
                         String PriTarName = LabelContent[2];
-                        FormulaOld = LabelContent[5];
+                        TextData = LabelContent[5];
                         if (PriTarTitle != null && PriTarTitle.Length > 0)
                         {
-                            string strTarTitle = "";
-                            string strTitleData = GetPriTextData(PriTarName, strTarTitle);
+                            string strTitleData = GetPriTextData(PriTarName, "");
                             // "null" marks a field with no title data: it keeps its own text.
-                            if (strTitleData != "" && strTitleData != "null")  FormulaOld = strTitleData;
+                            if (strTitleData != "" && strTitleData != "null")  TextData = strTitleData;
                         }
                         else
                         {
                             // Without a title source, the value is taken from the data just stored
                             // for this field, so it repeats what the first pass produced.
-                            FormulaOld = RetPriData2(PriTarName);
+                            TextData = RetPriData2(PriTarName);
                         }
                         Point point1 = Getpoint(LabelContent[6], LabelContent[7]);
                         string FText1 = LabelContent[14];
@@ -964,52 +957,52 @@ namespace Common
                         {
                             if (FText1.Equals("Regular"))
                             {
-                                f1 = new System.Drawing.Font(FontName, (float)FontSize, System.Drawing.FontStyle.Regular);
+                                f1 = new System.Drawing.Font(FontName, FontSize, System.Drawing.FontStyle.Regular);
                             }
                             else if (FText1.Equals("Bold"))
                             {
-                                f1 = new System.Drawing.Font(FontName, (float)FontSize, System.Drawing.FontStyle.Bold);
+                                f1 = new System.Drawing.Font(FontName, FontSize, System.Drawing.FontStyle.Bold);
                             }
                             else if (FText1.Equals("Italic"))
                             {
-                                f1 = new System.Drawing.Font(FontName, (float)FontSize, System.Drawing.FontStyle.Italic);
+                                f1 = new System.Drawing.Font(FontName, FontSize, System.Drawing.FontStyle.Italic);
                             }
                             else if (FText1.Equals("Strikeout"))
                             {
-                                f1 = new System.Drawing.Font(FontName, (float)FontSize, System.Drawing.FontStyle.Strikeout);
+                                f1 = new System.Drawing.Font(FontName, FontSize, System.Drawing.FontStyle.Strikeout);
                             }
                             else if (FText1.Equals("Underline"))
                             {
-                                f1 = new System.Drawing.Font(FontName, (float)FontSize, System.Drawing.FontStyle.Underline);
+                                f1 = new System.Drawing.Font(FontName, FontSize, System.Drawing.FontStyle.Underline);
                             }
                             else if (FText1.Equals("Bold | Italic"))
                             {
-                                f1 = new System.Drawing.Font(FontName, (float)FontSize, System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic);
+                                f1 = new System.Drawing.Font(FontName, FontSize, System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic);
                             }
 
                         }
-                        string[] FChildrens = System.Text.RegularExpressions.Regex.Split(FormulaOld, StrFG, RegexOptions.IgnoreCase);
+                        string[] StrList = System.Text.RegularExpressions.Regex.Split(TextData, StrFG, RegexOptions.IgnoreCase);
 
                         //填充打印列横向
-                        for (int k = 0; k < FCostCenterID; k++)
+                        for (int k = 0; k < ColCnt; k++)
                         {
                             // The split is used only when there is exactly one part per column.
-                            if (FChildrens.Length == FCostCenterID) FormulaOld = FChildrens[k];
+                            if (StrList.Length == ColCnt) TextData = StrList[k];
                             // As in the first pass, labels past the requested count are not drawn.
                             if ((CusType == 0 || CusType == 2) && PriLabNum <= (PrintIndex * LabRowCnt * LabColCnt) + (LabColCnt * i) + k) break;
 
                             if (LabelContent.Length >= 17)
                             {
                                 float angle = Convert.ToSingle(LabelContent[16]);
-                                float fXX = point1.X + (int)k * ((LabWid + LabJGX) / Convert.ToSingle(XSToMM) * 100);
-                                float fYY = point1.Y + (int)i * ((LabHei + LabJGY) / Convert.ToSingle(XSToMM) * 100);
+                                float fXX = point1.X + k * ((LabWid + LabJGX) / Convert.ToSingle(XSToMM) * 100);
+                                float fYY = point1.Y + i * ((LabHei + LabJGY) / Convert.ToSingle(XSToMM) * 100);
                                 e.Graphics.TranslateTransform((int)fXX, (int)fYY);
                                 e.Graphics.RotateTransform(angle);
                                 e.Graphics.TranslateTransform(-(int)fXX, -(int)fYY);
-                                e.Graphics.DrawString(FormulaOld, f1, Brushes.Black, (int)fXX, (int)fYY);
+                                e.Graphics.DrawString(TextData, f1, Brushes.Black, (int)fXX, (int)fYY);
                                 e.Graphics.ResetTransform();
                             }
-                            else e.Graphics.DrawString(FormulaOld, f1, Brushes.Black, point1.X + ( k) * ((LabWid + LabJGX) / Convert.ToSingle(XSToMM) * 100), point1.Y + (i ) * ((LabHei + LabJGY) / Convert.ToSingle(XSToMM) * 100));
+                            else e.Graphics.DrawString(TextData, f1, Brushes.Black, point1.X + ( k) * ((LabWid + LabJGX) / Convert.ToSingle(XSToMM) * 100), point1.Y + (i ) * ((LabHei + LabJGY) / Convert.ToSingle(XSToMM) * 100));
                              
                         } //填充打印列横向
                     }
@@ -1073,7 +1066,7 @@ namespace Common
             {
                 UpdSerFlag = false;
             }
-            if (CusType == 1 && PubFun.CurDBType == 2)
+            if (CusType == 1 && PubFun.CurDBType == DBType.SqlServer)
             {
                 // In this mode, pages are counted against PriNumAllCengJi only while CengJiIndex
                 // is 0. When the count is reached, all page counters are reset for the next job.
