@@ -38,13 +38,13 @@ namespace Common
     public enum DataSource
     {
         GuDingData = 0,
-        Execel = 3,
+        Excel = 3,
         SQLSER = 4,
-        Acess = 7
+        Access = 7
     }
 
     public enum SqlConType
     {
-        HanCount = 3 // par表所在的连接：本机配置为PubFun.DBType.MySqlServer
+        HanCount = PubFun.DBType.MySqlServer // par表所在的连接：本机配置为MySqlServer
     }
 }

@@ -387,7 +387,7 @@ namespace Template_Self_Print
             DataTable dt = Common.PubFun.GetData("select PriA from Pri", Common.PubFun.CurDBType);
             string PriName = dt.Rows.Count > 0 ? dt.Rows[0]["PriA"].ToString() : "";
             string[][] Rows = null;
-            if (Common.PubFun.ExcelColumnsName != null && Common.PubFun.GetDataPar("select Target_List.ID from Target_List left join Target on Target.ID=Target_List.TarID where Target.ModID=@p0 and Target_List.DataType=@p1", Common.PubFun.CurDBType, Common.PubFun.ModID, (byte)Common.DataSource.Execel).Rows.Count > 0)
+            if (Common.PubFun.ExcelColumnsName != null && Common.PubFun.GetDataPar("select Target_List.ID from Target_List left join Target on Target.ID=Target_List.TarID where Target.ModID=@p0 and Target_List.DataType=@p1", Common.PubFun.CurDBType, Common.PubFun.ModID, (byte)Common.DataSource.Excel).Rows.Count > 0)
                 Rows = Common.PubFun.Pri_Text;
             Common.PubFun.PriLab(Common.PubFun.ModName, PriName, null, Rows, sender == tsmPrint);
         }

@@ -416,7 +416,7 @@ namespace Template_Self_Print
             GetTarList();
             
             // The stored data type decides which source page is filled from the saved settings.
-            if (Common.PubFun.CurDataType ==(byte)Common.DataSource.Execel)
+            if (Common.PubFun.CurDataType ==(byte)Common.DataSource.Excel)
             {
                 if (File.Exists(Common.PubFun.ExcelFilePath))
                 {
@@ -432,7 +432,7 @@ namespace Template_Self_Print
                     MessageBox.Show("绑定的数据源不存在(" + Common.PubFun.ExcelFilePath + ")，请确认!");
                 }
             }
-            else if (Common.PubFun.CurDataType == (byte)Common.DataSource.Acess)
+            else if (Common.PubFun.CurDataType == (byte)Common.DataSource.Access)
             {
                 AddAccess(Common.PubFun.AccFilePath0);
                 this.tbAccessFilePath.Text = Common.PubFun.AccFilePath0;

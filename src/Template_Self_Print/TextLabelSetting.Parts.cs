@@ -235,7 +235,7 @@ namespace Template_Self_Print
                 cb3_ColumnName.Items.AddRange(Common.PubFun.ExcelColumnsName);
                 tbSheetName.Text = Common.PubFun.sheetnamecur;
                 tbMaxExcelRow.Text = Common.PubFun.DataMaxRow.ToString();
-                Common.PubFun.CurDataType = (byte)Common.DataSource.Execel;
+                Common.PubFun.CurDataType = (byte)Common.DataSource.Excel;
                 Common.PubFun.ExecuteSqlPar("update DataType set DataType=@p0", Common.PubFun.CurDBType, Common.PubFun.CurDataType);
             }
             catch (Exception ex)
@@ -247,7 +247,7 @@ namespace Template_Self_Print
         private void cb3_ColumnName_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (TextChaFlag || cb3_ColumnName.SelectedIndex < 0 || dgwQuYu.CurrentRow == null) return;
-            SetPart("域E:" + cb3_ColumnName.Text, (byte)Common.DataSource.Execel, cb3_ColumnName.Text, null);
+            SetPart("域E:" + cb3_ColumnName.Text, (byte)Common.DataSource.Excel, cb3_ColumnName.Text, null);
         }
 
         /// <summary>
@@ -267,7 +267,7 @@ namespace Template_Self_Print
                     DataTable dt = conn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new object[] { null, null, null, "TABLE" });
                     for (int i = 0; i < dt.Rows.Count; i++) comAccessTab.Items.Add(dt.Rows[i]["TABLE_NAME"].ToString());
                 }
-                Common.PubFun.CurDataType = (byte)Common.DataSource.Acess;
+                Common.PubFun.CurDataType = (byte)Common.DataSource.Access;
                 Common.PubFun.ExecuteSqlPar("update DataType set DataType=@p0", Common.PubFun.CurDBType, Common.PubFun.CurDataType);
             }
             catch (Exception ex)
@@ -307,7 +307,7 @@ namespace Template_Self_Print
         private void comAccessFiled_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (TextChaFlag || comAccessFiled.SelectedIndex < 0 || dgwQuYu.CurrentRow == null) return;
-            SetPart("域A:" + comAccessFiled.Text, (byte)Common.DataSource.Acess, comAccessFiled.Text, null);
+            SetPart("域A:" + comAccessFiled.Text, (byte)Common.DataSource.Access, comAccessFiled.Text, null);
         }
 
         /// <summary>
@@ -339,9 +339,9 @@ namespace Template_Self_Print
         /// </summary>
         private void InitDataType()
         {
-            if (Common.PubFun.CurDataType == (byte)Common.DataSource.Execel)
+            if (Common.PubFun.CurDataType == (byte)Common.DataSource.Excel)
                 tbMaxExcelRow.Text = Common.PubFun.DataMaxRow.ToString();
-            else if (Common.PubFun.CurDataType == (byte)Common.DataSource.Acess)
+            else if (Common.PubFun.CurDataType == (byte)Common.DataSource.Access)
             {
                 nud_Access_MaxRow.Text = Common.PubFun.DataMaxRow.ToString();
                 nud_Access_CurRow.Value = Common.PubFun.DataCurRow;
