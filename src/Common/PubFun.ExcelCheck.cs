@@ -12,8 +12,8 @@ namespace Common
         /// <returns>有问题时返回true,没问题返回false</returns>
         public static bool RetExcelOtherFlag(string StrFiledName)
         {
-            bool FlagSuc = false;
-            bool UserFlag = false;
+            bool ErrFlag = false;
+            bool MatchFlag = false;
             // StrFenGe is used as a regex pattern, so any metacharacters in it act as regex syntax
             // rather than literal text.
             string[] MyArrayS = System.Text.RegularExpressions.Regex.Split(StrFiledName, StrFenGe);
@@ -28,7 +28,7 @@ namespace Common
                     {
                         if (MyArrayS[i] == ExcelColumnsName[j])
                         {
-                            UserFlag = true;
+                            MatchFlag = true;
                             // Only the inner search stops here; the outer loop keeps scanning,
                             // though one match already decides the result.
                             break;
@@ -37,11 +37,11 @@ namespace Common
                 }
             }
             // True means a problem: no cell matched any template column.
-            if (UserFlag == false)//没有任何单元格是模板列名
+            if (MatchFlag == false)//没有任何单元格是模板列名
             {
-                FlagSuc = true;
+                ErrFlag = true;
             }
-            return FlagSuc;
+            return ErrFlag;
         }
     }
 }

@@ -100,7 +100,7 @@ namespace Common
         public static int LabType;
         public static bool HXFlag;
         public static bool NoXiaFaSizeFlag;
-        public static bool ParExitFlag;
+        public static bool ParExistFlag;
         public static string sheetnamecur;
         public static string[] DataTypeList;
         public static string[] DataTypeListXZ;

@@ -53,7 +53,7 @@ namespace Common
             MyStrSqlCon = "server=localhost;User Id=root;PORT=3306;password=YOUR_PASSWORD;Database=jatczk;Charset=utf8;";
             CusType = 0;
             FlagZC = false;
-            CurDBType = 1;
+            CurDBType = DBType.ACCESS;
             ZhuCeFlag = false;
             PCSerLocal = "";
             SerSameNumFlag = false;
@@ -139,7 +139,7 @@ namespace Common
             LabType = 0;
             HXFlag = false;
             NoXiaFaSizeFlag = false;
-            ParExitFlag = true;
+            ParExistFlag = true;
             sheetnamecur = "";
             DataTypeList = new string[]
             {
@@ -186,7 +186,7 @@ namespace Common
             OpeTemFlag = false;
             UpdSerFlagLast = false;
             LahTxtTitle = null;
-            CurDataSource = 0;
+            CurDataSource = DataSource.TextFlag;
             DTXT = "";
             al_tarname = new ArrayList();
             al_qz = new ArrayList();

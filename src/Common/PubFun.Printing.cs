@@ -226,7 +226,7 @@ namespace Common
             {
                 int ID = Convert.ToInt32(dt.Rows[i]["ID"]);
                 byte DataType = Convert.ToByte(dt.Rows[i]["DataType"]);
-                if (DataType == 6)
+                if (DataType == PubFun.DataType.SerialNumber)
                 {
                     if (!SerID_Flag)
                     {
@@ -234,7 +234,7 @@ namespace Common
                         SerID_Flag = true;
                     }
                 }
-                else if (DataType == 1 && ID != TarListID)
+                else if (DataType == PubFun.DataType.Crtl && ID != TarListID)
                 {
                     UpdTarCrtl(Convert.ToInt32(dt.Rows[i]["TarID_Son"]), ID, true);
                 }

@@ -37,15 +37,14 @@ namespace Common
             if (dt.Rows.Count > 0)
             {
                 byte DataType = Convert.ToByte(dt.Rows[0]["DataType"]);
-                if (DataType == 6)
+                if (DataType == PubFun.DataType.SerialNumber)
                 {
                     // The result is the Target_List row ID of the serial. The loop that follows
                     // only finds a match in al_ser_id_list and leaves SerID as it is either way.
                     SerID = Convert.ToInt32(dt.Rows[0]["ID"]);
                     for (int i = 0; i < al_ser_id_list.Count; i++)
                     {
-                        int SerIDTemp = Convert.ToInt32(al_ser_id_list[i]);
-                        if (SerIDTemp == SerID)
+                        if (Convert.ToInt32(al_ser_id_list[i]) == SerID)
                         {
                             break;
                         }
@@ -53,12 +52,11 @@ namespace Common
 
                 }
                 else
-                    if (DataType == 1)
+                    if (DataType == PubFun.DataType.Crtl)
                     {
                         // A reference points at a child target, so the lookup recurses into it. A
                         // chain of references that loops back on itself never ends.
-                        int SerID_TarIDSon = Convert.ToInt32(dt.Rows[0]["TarID_Son"]);
-                        SerID = GetSerID(SerID_TarIDSon);
+                        SerID = GetSerID(Convert.ToInt32(dt.Rows[0]["TarID_Son"]));
                     }
             }
             return SerID;
@@ -72,8 +70,7 @@ namespace Common
             string Ser_D = "";
             for (int i = 0; i < al_ser_id_list.Count; i++)
             {
-                int SerIDTemp = Convert.ToInt32(al_ser_id_list[i]);
-                if (SerIDTemp == SerID)
+                if (Convert.ToInt32(al_ser_id_list[i]) == SerID)
                 {
                     string Str_Ser = Convert.ToString(al_ser_list[i]);
                     string jz_Ser = Convert.ToString(al_jinzhi_list[i]);
@@ -108,14 +105,13 @@ namespace Common
             string StrData = "";
             for (int i = 0; i < ColNum; i++)
             {
-                string Str_Temp;
+                string Str_FieldName;
                 // A source starting with the "域F:" marker is an Excel field list: the marker is
                 // stripped and each column's value is added, separated by StrFG.
                 if (ExcelColumnsName != null && TextDataSoure.Length >= 3 && TextDataSoure.Substring(0, 3) == "域F:")
                 {
-                    Str_Temp = "";
-                    Str_Temp = TextDataSoure.Replace("域F:", "");
-                    StrData += (i > 0 ? StrFG : "") + StrExcelData(TarName, Str_Temp, i);
+                    Str_FieldName = TextDataSoure.Replace("域F:", "");
+                    StrData += (i > 0 ? StrFG : "") + StrExcelData(TarName, Str_FieldName, i);
                 }
                 else
                 {
@@ -137,13 +133,13 @@ namespace Common
                         for (int j = 0; j < dt.Rows.Count; j++)
                         {
                             byte DataType = Convert.ToByte(dt.Rows[j]["DataType"]);
-                            Str_Temp = dt.Rows[j]["FiledName"].ToString();
-                            if (DataType == 0)
+                            Str_FieldName = dt.Rows[j]["FiledName"].ToString();
+                            if (DataType == PubFun.DataType.Screen)
                             {
                                 StrD += dt.Rows[j]["TextData"].ToString();
                             }
                             else
-                                if (DataType == 1)
+                                if (DataType == PubFun.DataType.Crtl)
                                 {
                                     int TarID_Son = Convert.ToInt32(dt.Rows[j]["TarID_Son"]);
                                     TextData = "select TextData,DataType from Target_List where TarID=" + TarID_Son+" order by ID";
@@ -157,7 +153,7 @@ namespace Common
                                             // the child row, so every child row of one reference
                                             // takes the same branch.
                                             int DataType_Son = Convert.ToInt32(dt.Rows[j]["DataType"]);
-                                            if (DataType_Son == 6)
+                                            if (DataType_Son == PubFun.DataType.SerialNumber)
                                             {
                                                 string strRow = dt.Rows[j]["TextData"].ToString();
                                                 int Row = 0;
@@ -179,22 +175,22 @@ namespace Common
                                     StrD += Str_D;
                                 }
                                 else
-                                    if (DataType == 3)
+                                    if (DataType == PubFun.DataType.Excel)
                                     {
                                         if (ExcelColumnsName != null)
-                                            StrD += StrExcelData(TarName, Str_Temp, i);
+                                            StrD += StrExcelData(TarName, Str_FieldName, i);
                                     }
-                                    else if (DataType == 7)
+                                    else if (DataType == PubFun.DataType.ACCESS)
                                     {
-                                        StrD += StrACCESSData(Str_Temp, i);
+                                        StrD += StrACCESSData(Str_FieldName, i);
                                     }
                                     else
-                                        if (DataType == 4)
+                                        if (DataType == PubFun.DataType.SQL)
                                         {
-                                            StrD += StrSQLSERVERData(Str_Temp, i);
+                                            StrD += StrSQLSERVERData(Str_FieldName, i);
                                         }
                                         else
-                                            if (DataType == 5)
+                                            if (DataType == PubFun.DataType.Date)
                                             {
                                                 int DTType_SerLen = Convert.ToInt16(dt.Rows[j]["DTType_SerLen"]);
                                                 string TextData_DT = "";
@@ -214,7 +210,7 @@ namespace Common
                                                 }
                                                 StrD += TextData_DT;
                                             }
-                                            else if (DataType == 6)
+                                            else if (DataType == PubFun.DataType.SerialNumber)
                                             {
                                                 //flag ture 标签时，只能向标签中提供当前行号，而不能更改数据库中对应值，但合格证或数据收集中更改相应行，并回写到数据库中
                                                 string strRow = dt.Rows[j]["TextData"].ToString();
@@ -415,7 +411,7 @@ namespace Common
                         {
                             byte DataType = Convert.ToByte(dt.Rows[j]["DataType"]);
                             Str_FieldName = dt.Rows[j]["FiledName"].ToString();
-                            if (DataType == 0)
+                            if (DataType == PubFun.DataType.Screen)
                             {
                                 string Str_T = dt.Rows[j]["TextData"].ToString();
                                 StrD += Str_T;
@@ -425,7 +421,7 @@ namespace Common
                                     Str_HZ += Str_T;
                             }
                             else
-                                if (DataType == 1)
+                                if (DataType == PubFun.DataType.Crtl)
                                 {
                                     DataTable dt_Son = null;
                                     int TarID_Son = Convert.ToInt32(dt.Rows[j]["TarID_Son"]);
@@ -470,8 +466,8 @@ namespace Common
                                             else
                                             {
                                                 Str_FieldName = dt_Son.Rows[k]["FiledName"].ToString();
-                                                int DatType_Son = Convert.ToInt32(dt_Son.Rows[k]["DataType"]);
-                                                if (DatType_Son == 1)
+                                                int DataType_Son = Convert.ToInt32(dt_Son.Rows[k]["DataType"]);
+                                                if (DataType_Son == PubFun.DataType.Crtl)
                                                 {
                                                     // A nested reference is resolved through UpdTarCrtl
                                                     // only once per column; QZ_Ctrl being filled marks
@@ -493,7 +489,7 @@ namespace Common
                                                     }
                                                 }
                                                 else
-                                                    if (DatType_Son == 6)
+                                                    if (DataType_Son == PubFun.DataType.SerialNumber)
                                                     {
                                                         string strRow = Str_T;
                                                         SerID_Temp = Convert.ToInt32(dt_Son.Rows[k]["ID"]);
@@ -505,7 +501,7 @@ namespace Common
                                                         Flag_QZ_Temp = true;
                                                     }
                                                     else
-                                                        if (DatType_Son == 3)
+                                                        if (DataType_Son == PubFun.DataType.Excel)
                                                         {
                                                             if (ExcelColumnsName != null)
                                                             {
@@ -519,7 +515,7 @@ namespace Common
 
                                                         }
                                                         else
-                                                            if (DatType_Son == 0)
+                                                            if (DataType_Son == PubFun.DataType.Screen)
                                                             {
                                                                 // The control fields are cleared before GetSerID so
                                                                 // a fixed-text child starts without state left by an
@@ -528,13 +524,13 @@ namespace Common
                                                                 HZ_Ctrl = "";
                                                                 SerID_Ctrl = 0;
                                                                 SerID_Flag = false;
-                                                                int Tar_ID = GetSerID(TarID_Son);
+                                                                int SerID_Son = GetSerID(TarID_Son);
                                                                 // A fixed-text child whose target resolves to a
                                                                 // serial shows the serial value and switches later
                                                                 // text to the suffix.
-                                                                if (Tar_ID > 0 )
+                                                                if (SerID_Son > 0 )
                                                                 {
-                                                                    SerID_Temp = Tar_ID;
+                                                                    SerID_Temp = SerID_Son;
                                                                     Flag_QZ_Temp = true;
                                                                     Str_T = GetSerData(SerID_Temp);
                                                                 }
@@ -553,7 +549,7 @@ namespace Common
                                     }
                                 }
                                 else
-                                    if (DataType == 3)
+                                    if (DataType == PubFun.DataType.Excel)
                                     {
                                         string Str_TextData = "";
                                         if (ExcelColumnsName != null)
@@ -566,7 +562,7 @@ namespace Common
                                         else
                                             Str_HZ += Str_TextData;
                                     }
-                                    else if (DataType == 7)
+                                    else if (DataType == PubFun.DataType.ACCESS)
                                     {
                                         string Str_TextData = "";
                                         Str_TextData = StrACCESSData(Str_FieldName, i);
@@ -576,7 +572,7 @@ namespace Common
                                         else
                                             Str_HZ += Str_TextData;
                                     }
-                                    else if (DataType == 4)
+                                    else if (DataType == PubFun.DataType.SQL)
                                     {
                                         string Str_TextData = "";
                                         Str_TextData = StrSQLSERVERData(Str_FieldName, i);
@@ -590,7 +586,7 @@ namespace Common
                                         StrD += Str_TextData;
                                     }
                                     else
-                                        if (DataType == 5)
+                                        if (DataType == PubFun.DataType.Date)
                                         {
                                             int DTType_SerLen = Convert.ToInt16(dt.Rows[j]["DTType_SerLen"]);
                                             string TextData_DT = "";
@@ -610,7 +606,7 @@ namespace Common
                                             else
                                                 Str_HZ += TextData_DT;
                                         }
-                                        else if (DataType == 6)
+                                        else if (DataType == PubFun.DataType.SerialNumber)
                                         {
                                             string strRow = dt.Rows[j]["TextData"].ToString();
                                             int SerID = Convert.ToInt32(dt.Rows[j]["ID"]);
@@ -846,8 +842,7 @@ namespace Common
                                             {
                                                 if (IsDouble(Str_Rtn))
                                                 {
-                                                    double dReeSilver = Convert.ToDouble(Str_Rtn) * 10;
-                                                    Str_Rtn = Convert.ToInt32(dReeSilver).ToString().PadLeft(4, '0');
+                                                    Str_Rtn = Convert.ToInt32(Convert.ToDouble(Str_Rtn) * 10).ToString().PadLeft(4, '0');
                                                 }
                                             }
                                         }
@@ -874,21 +869,17 @@ namespace Common
         }
         public static string StrACCESSData(string StrFiledName, int ColIndex)
         {
-            string StrData = "";
             string strSel = "select " + StrFiledName + " from " + CurTableName;
             DataTable dt_Data = RetDT(strSel);
             // DataCurRow is 1-based: label column ColIndex 0 reads row DataCurRow - 1.
             // Out-of-range rows throw.
-            StrData = dt_Data.Rows[DataCurRow + ColIndex - 1][StrFiledName].ToString();
-            return StrData;
+            return dt_Data.Rows[DataCurRow + ColIndex - 1][StrFiledName].ToString();
         }
         public static string StrSQLSERVERData(string StrFiledName, int ColIndex)
         {
-            string StrData = "";
             string strSel = "select " + StrFiledName + " from " + CurTableName;
             DataTable dt_Data = GetData(strSel);
-            StrData = dt_Data.Rows[DataCurRow + ColIndex - 1][StrFiledName].ToString();
-            return StrData;
+            return dt_Data.Rows[DataCurRow + ColIndex - 1][StrFiledName].ToString();
         }
         //获取条码数据项
         public static void InitSaveData()

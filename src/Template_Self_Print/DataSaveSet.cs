@@ -52,8 +52,7 @@ namespace Template_Self_Print
         /// <param name="flag"></param>
         private void UpDown(bool flag)
         {
-            DataGridView dgw = new DataGridView();
-            dgw = dgwDataSource;
+            DataGridView dgw = dgwDataSource;
             // flag true moves the current row up, false moves it down.
             if (dgw == null || dgw.Rows.Count == 0) return;
             // Moving the first row up does nothing.
@@ -118,8 +117,7 @@ namespace Template_Self_Print
         }
         private void dgwDataSource_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
-            DataGridView dgw = new DataGridView();
-            dgw = dgwDataSource;
+            DataGridView dgw = dgwDataSource;
 
             //完成文本编辑后，要及时更新数据库
             if (e.ColumnIndex == 2 || e.ColumnIndex == 3)
@@ -165,8 +163,7 @@ namespace Template_Self_Print
             // writes 0.
             if (e.ColumnIndex == 3 && e.RowIndex > -1)
             {
-                DataGridView dgw = new DataGridView();
-                dgw = dgwDataSource;
+                DataGridView dgw = dgwDataSource;
                 string name = dgw.Rows[e.RowIndex].Cells["TarName"].Value.ToString();
                 string sqlcom = "";
                 string str = "";
@@ -196,20 +193,19 @@ namespace Template_Self_Print
         private void tsmHuanWei_Click(object sender, EventArgs e)
         {
             // Blank input cancels. The number entered is 1-based, like the No column.
-            string name = Template_Self_Print.InputBox.ShowInputBox("请输入换位行序号", false);
-            if (name.Trim() == string.Empty)
+            string input = Template_Self_Print.InputBox.ShowInputBox("请输入换位行序号", false);
+            if (input.Trim() == string.Empty)
             {
                 return;
             }
-            if (!Common.PubFun.IsZNum(name))
+            if (!Common.PubFun.IsZNum(input))
             {
                 MessageBox.Show("输入行号格式不正确!");
                 return;
             }
             // A number too large to read is out of range too (index 0).
-            int.TryParse(name, out int index);
-            DataGridView dgw = new DataGridView();
-            dgw = dgwDataSource;
+            int.TryParse(input, out int index);
+            DataGridView dgw = dgwDataSource;
             // The valid range is 1 to the row count.
             if (index < 1 || index > dgw.Rows.Count)
             {

@@ -73,9 +73,9 @@ namespace Template_Self_Print
             {
                 string strSql = "select  PriA,PriB,PriC from Pri ";
 
-                // Reads the printer names from database type 1, whatever CurDBType is;
+                // Reads the printer names from the Access database, whatever CurDBType is;
                 // DataSearch_Load later rereads PriA from CurDBType.
-                DataTable dt = Common.PubFun.GetData(strSql, 1);
+                DataTable dt = Common.PubFun.GetData(strSql, Common.PubFun.DBType.ACCESS);
                 if (dt.Rows.Count > 0)
                 {
                     PriA = dt.Rows[0]["PriA"].ToString();
@@ -142,7 +142,7 @@ namespace Template_Self_Print
 
                 // The two lists are split on commas and paired by position, so any column added
                 // here needs a header at the same index.
-                if(Common.PubFun.CurDBType == 1) 
+                if(Common.PubFun.CurDBType == Common.PubFun.DBType.ACCESS) 
                 {
                     // Substring drops the trailing comma before the fixed columns are appended:
                     // "A,B," becomes "A,B".
@@ -184,8 +184,7 @@ namespace Template_Self_Print
             {
                 string strsql = "";
                 DataTable dt = new DataTable();
-                DataGridView dgw = new DataGridView();
-                dgw = dgwDataSource;
+                DataGridView dgw = dgwDataSource;
                 dgw.Rows.Clear();
 
                 strsql = "SELECT  " + StrColumnsList + "  from Data left join ModInf on ModInf.ID=Data.ModID WHERE 1=1";
@@ -193,7 +192,7 @@ namespace Template_Self_Print
                 string[] HeArrStr = StrHeTextList.Split(',');//数据查询列表表头显示值
 
                 int i;
-                int Count = 6;
+                int Count = KJNum;
                 TextBox[] tb = new TextBox[Count];
                 tb[0] = tb1;
                 tb[1] = tb2;
@@ -271,8 +270,7 @@ namespace Template_Self_Print
 
         private void btDel_Click(object sender, EventArgs e)
         {
-            DataGridView dg = new DataGridView();
-            dg = dgwDataSource;
+            DataGridView dg = dgwDataSource;
 
             if (dg.CurrentRow == null)
             {
@@ -289,7 +287,7 @@ namespace Template_Self_Print
                 // Deleting checks UserPWAdmin, not the AdmPW used for reprinting.
                 if (tmppwd.Trim() == Common.PubFun.UserPWAdmin)
                 {
-                    int i = Common.PubFun.DelData(dg, "Data", Common.PubFun.CurDBType == 1 ? "ID_ID" : "ID", "ID", true, true);
+                    int i = Common.PubFun.DelData(dg, "Data", Common.PubFun.CurDBType == Common.PubFun.DBType.ACCESS ? "ID_ID" : "ID", "ID", true, true);
                     if (i > 0)
                     {
                         // Reruns the search so deleted rows leave the grid; skipped when nothing
@@ -344,8 +342,7 @@ namespace Template_Self_Print
                 GetPriTarTitle();
                 PanePass.Visible = false;
 
-                DataGridView DGW = new DataGridView();
-                DGW = dgwDataSource;
+                DataGridView DGW = dgwDataSource;
                 if (DGW.CurrentRow == null) return;
                 // The CusProModID, ModName, Data.ID and pribdnum columns are only listed in the
                 // column set built when CurDBType is not 1.
@@ -364,8 +361,7 @@ namespace Template_Self_Print
                     else if (ModName == dt.Rows[0]["Mod2"].ToString()) PriName = PriB;
                     else if (ModName == dt.Rows[0]["Mod3"].ToString()) PriName = PriC;
 
-                    int[] arrSize = new int[2];
-                    arrSize = RetSize(ModName);
+                    int[] arrSize = RetSize(ModName);
 
                     // One label: a single row of values taken from grid columns 1..n, skipping the
                     // No column.
@@ -465,18 +461,14 @@ namespace Template_Self_Print
                 pbWait2.Value = 0;
                 pbWait2.Maximum = LastRowNum;
 
-                string DatTim = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
 
-                DataGridView dgw = new DataGridView();
-                dgw = dgwDataSource;
+                DataGridView dgw = dgwDataSource;
                 // Skips the header row; the row enumerator only yields rows that physically exist.
                 rows.MoveNext();
 
-                DataTable dtcus = new DataTable();
                 string str1;
                 string ScanSaveModDatTim = Common.PubFun.RetDT();      //保存数据时间
                 string F1, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, Ser;//参数
-                int IntRetInt;
                 string[] strCusParNo, strObj;
 
                 int tmpcnt = 0;
@@ -502,14 +494,13 @@ namespace Template_Self_Print
 
                     // Duplicates are judged by F11 alone; as rows are inserted one at a time, a
                     // repeated F11 later in the same file is also skipped.
-                    bool tmpbb = Common.PubFun.ExecuteSqlReturnBool("select ID from data where F11='" + F11.Replace("'", "''") + "'", Common.PubFun.CurDBType);
-                    if (!tmpbb)
+                    if (!Common.PubFun.ExecuteSqlReturnBool("select ID from data where F11='" + F11.Replace("'", "''") + "'", Common.PubFun.CurDBType))
                     {
                         str1 = "F1,F2,F3,F4,F5,F6,F7,F8,F9,F10,F11,DatTim,Ser,CengJi";
                         strCusParNo = str1.Split(',');
                         // Imported rows get the save time from RetDT as DatTim and level "0".
                         strObj = new string[] { F1, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, ScanSaveModDatTim, Ser, "0" };
-                        IntRetInt = Common.PubFun.SaveDataToDB("data", strCusParNo, strObj, false);
+                        Common.PubFun.SaveDataToDB("data", strCusParNo, strObj, false);
                         tmpcnt++;
                     }
 
@@ -542,7 +533,7 @@ namespace Template_Self_Print
                 if (!flag) Common.PubFun.PriCount = 1;
                 else Common.PubFun.PriCount = PriNum;
             }
-            else Common.PubFun.PriCount = Convert.ToInt16(1);
+            else Common.PubFun.PriCount = 1;
 
             //指定纸张大小
             PaperSize ps = new PaperSize("CustomSize", Convert.ToInt32(PaperWid), Convert.ToInt32(PaperHei));
@@ -578,9 +569,7 @@ namespace Template_Self_Print
             arrParTitle = Common.PubFun.StrTarTitleList;
             if (arrParTitle != null)
             { 
-                DataGridView dgw = new DataGridView();
-
-                dgw = dgwDataSource;
+                DataGridView dgw = dgwDataSource;
                 int SelRowCnt = dgw.SelectedRows.Count;
                 // One label row per selected grid row; the inner loop runs exactly once per row.
                 arrParContext = new string[SelRowCnt][];

@@ -706,7 +706,7 @@ namespace Template_Self_Print {
             ColValue = "No,F1,F2,F3,F4,F5,L1,ID";
             Common.PubFun.DGWHeadStr(dgwProMX, ColValue, HeadStr, false);
             CheckBox[] CheKJ = GetCheKJ(KJNum);
-            TextBox[] TBKJ = GetComKJ(KJNum);
+            TextBox[] TBKJ = GetTBKJ(KJNum);
             //设置checkbox 可见
             string StrKJName = "模板名称:,产品型号:,产品名称:,客户名称:";
             string[] StrSplitName = StrKJName.Split(',');
@@ -731,12 +731,12 @@ namespace Template_Self_Print {
         /// <summary>
         /// Same slot layout as GetCheKJ, so checkbox i and textbox i form one filter pair.
         /// </summary>
-        private TextBox[] GetComKJ(int KJNumZC) {
-            TextBox[] Che = new TextBox[KJNumZC];
-            Che[0] = tbPar1;
-            if (KJNum >= 2) Che[1] = tbPar2; if (KJNum >= 3) Che[2] = tbPar3; 
-            if (KJNum >= 4) Che[3] = tbPar4; if (KJNum >= 5) Che[4] = tbPar5; 
-            return Che;
+        private TextBox[] GetTBKJ(int KJNumZC) {
+            TextBox[] TB = new TextBox[KJNumZC];
+            TB[0] = tbPar1;
+            if (KJNum >= 2) TB[1] = tbPar2; if (KJNum >= 3) TB[2] = tbPar3; 
+            if (KJNum >= 4) TB[3] = tbPar4; if (KJNum >= 5) TB[4] = tbPar5; 
+            return TB;
         }
     }
 }

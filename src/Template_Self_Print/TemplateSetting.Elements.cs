@@ -267,7 +267,7 @@ namespace Template_Self_Print
         #region 文本、条码设置
         private void Text_DoubleClick(object sender, EventArgs e)
         {
-            Common.PubFun.CurDataSource = 0;
+            Common.PubFun.CurDataSource = Common.PubFun.DataSource.TextFlag;
             TextLabelSetting frm = new TextLabelSetting();
             frm.text = (MyControls.TextLabel)sender;
             frm.ShowDialog();
@@ -277,7 +277,7 @@ namespace Template_Self_Print
 
         private void Barcode_DoubleClick(object sender, EventArgs e)
         {
-            Common.PubFun.CurDataSource = 1;
+            Common.PubFun.CurDataSource = Common.PubFun.DataSource.QRBarFlag;
             TextLabelSetting frm = new TextLabelSetting();
             frm.barcode = (MyControls.BarcodePB)sender;
             frm.ShowDialog();

@@ -102,16 +102,16 @@ namespace Template_Self_Print
                 DataTable dt = Common.PubFun.GetData(SqlState, Common.PubFun.CurDBType, Common.PubFun.AccSqlPath);
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
-                    string version = dt.Rows[i]["ZDY_YMD"].ToString();
+                    string ZDYDefinition = dt.Rows[i]["ZDY_YMD"].ToString();
                     // ZDYType 1, 2 and 3 fill the year, month and day lists; any other value is
                     // ignored.
                     int Type = Convert.ToInt16(dt.Rows[i]["ZDYType"]);
                     if (Type == 1)
-                        comZDY_Year.Items.Add(version);
+                        comZDY_Year.Items.Add(ZDYDefinition);
                     else if (Type == 2)
-                        comZDY_Mon.Items.Add(version);
+                        comZDY_Mon.Items.Add(ZDYDefinition);
                     else if (Type == 3)
-                        comZDY_Day.Items.Add(version);
+                        comZDY_Day.Items.Add(ZDYDefinition);
 
                 }
             }
@@ -209,14 +209,14 @@ namespace Template_Self_Print
 
                 // CurDataSource 0 means a text object and 1 means a barcode object; the same split
                 // decides which fields are loaded below.
-                if (Common.PubFun.CurDataSource == 0) comTitleList.Text = this.text.TitleName;
-                else if (Common.PubFun.CurDataSource == 1) comTitleList.Text = this.barcode.TitleName;
+                if (Common.PubFun.CurDataSource == Common.PubFun.DataSource.TextFlag) comTitleList.Text = this.text.TitleName;
+                else if (Common.PubFun.CurDataSource == Common.PubFun.DataSource.QRBarFlag) comTitleList.Text = this.barcode.TitleName;
 
             }
             else
             {
-                if (Common.PubFun.CurDataSource == 0) tbTitle.Text = this.text.TitleName;
-                else if (Common.PubFun.CurDataSource == 1) tbTitle.Text = this.barcode.TitleName;
+                if (Common.PubFun.CurDataSource == Common.PubFun.DataSource.TextFlag) tbTitle.Text = this.text.TitleName;
+                else if (Common.PubFun.CurDataSource == Common.PubFun.DataSource.QRBarFlag) tbTitle.Text = this.barcode.TitleName;
             }
             UnSetTitFlag = false;
 
@@ -226,7 +226,7 @@ namespace Template_Self_Print
             System.Drawing.Font font = null;
             MyControls.TextLabel label = new MyControls.TextLabel();
             Point lo = new Point();
-            if (Common.PubFun.CurDataSource == 0)
+            if (Common.PubFun.CurDataSource == Common.PubFun.DataSource.TextFlag)
             {
                 tpQRBar.Parent = null;
                 tbName.Text = this.text.Name;
@@ -261,7 +261,7 @@ namespace Template_Self_Print
                 cbJuZhong.Visible = true;
  
             }
-            else if (Common.PubFun.CurDataSource == 1)
+            else if (Common.PubFun.CurDataSource == Common.PubFun.DataSource.QRBarFlag)
             {
                 nuSuoFBiLi.Value = Convert.ToDecimal(barcode.SuoFBiLi);
                 if (barcode.PrintTwo == 1)
@@ -346,8 +346,8 @@ namespace Template_Self_Print
             // unscaled size. For example, a stored 24 with a multiple of 2 shows as 12.
             float size = (float)(font.Size / TemplateSetting.WheelMultiple);
             cbFontSize.Text = size.ToString();
-            if (Common.PubFun.CurDataSource == 0) cbTextColor.Text = this.text.FontColor;
-            else if (Common.PubFun.CurDataSource == 1) cbTextColor.Text = label.ForeColor.Name;
+            if (Common.PubFun.CurDataSource == Common.PubFun.DataSource.TextFlag) cbTextColor.Text = this.text.FontColor;
+            else if (Common.PubFun.CurDataSource == Common.PubFun.DataSource.QRBarFlag) cbTextColor.Text = label.ForeColor.Name;
 
             string sqlStr = "select DataType from DataType";
             DataTable dttemp = Common.PubFun.GetData(sqlStr, Common.PubFun.CurDBType);
@@ -425,7 +425,7 @@ namespace Template_Self_Print
                     AddExcel(Common.PubFun.ExcelFilePath);
                     // The row is restored after AddExcel runs, so the loaded sheet is in place
                     // first.
-                    num3_RowIndex.Value = Convert.ToInt32(Common.PubFun.DataCurRow);
+                    num3_RowIndex.Value = Common.PubFun.DataCurRow;
                 }
                 else
                 {
@@ -759,9 +759,8 @@ namespace Template_Self_Print
                             MessageBox.Show("文件格式选择有误");
                             return;
                         }
-                        int height = Convert.ToInt32(num3_RowIndex.Value);
-                        int width = Convert.ToInt32(num3_ColumnIndex.Value);
-                        DataTable dtSheetName = Common.PubFun.GetSheetDataTable(workbook, excelFileName, sheetIndex, height);
+                        int headRow = Convert.ToInt32(num3_RowIndex.Value);
+                        DataTable dtSheetName = Common.PubFun.GetSheetDataTable(workbook, excelFileName, sheetIndex, headRow);
                         if (dtSheetName != null && dtSheetName.Rows.Count > 0)
                         {
                             AddExcel(excelFileName);
@@ -781,9 +780,8 @@ namespace Template_Self_Print
             {
                 cb4_TableName.Items.Clear();
                 cb4_ColumnName.Items.Clear();
-                string StrDB = Common.PubFun.SQL_DB;
                 // A closing bracket is doubled so the database name stays inside its brackets.
-                DataTable dt = Common.PubFun.GetData("SELECT Name FROM [" + StrDB.Replace("]", "]]") + "]..SysObjects Where XType='U' ORDER BY Name");
+                DataTable dt = Common.PubFun.GetData("SELECT Name FROM [" + Common.PubFun.SQL_DB.Replace("]", "]]") + "]..SysObjects Where XType='U' ORDER BY Name");
                 if (dt.Rows.Count > 0)
                 {
                     for (int i = 0; i < dt.Rows.Count; i++)
@@ -803,9 +801,9 @@ namespace Template_Self_Print
             try
             {
                 cb4_ColumnName.Items.Clear();
-                string cbS2 = cb4_TableName.Text;
+                string TableName = cb4_TableName.Text;
                 // Single quotes are doubled so the table name stays inside the string literal.
-                DataTable dt = Common.PubFun.GetData("SELECT Name FROM SysColumns WHERE id=Object_Id('" + cbS2.Replace("'", "''") + "')");
+                DataTable dt = Common.PubFun.GetData("SELECT Name FROM SysColumns WHERE id=Object_Id('" + TableName.Replace("'", "''") + "')");
                 cb4_ColumnName.Items.Clear();
                 if (dt.Rows.Count > 0)
                 {
@@ -818,11 +816,11 @@ namespace Template_Self_Print
                     // the current row to 1.
                     string strState = "update DataType set DataType=" + (byte)Common.DataSource.SQLSER;
                     Common.PubFun.ExecuteSql(strState, Common.PubFun.CurDBType);
-                    Common.PubFun.CurTableName = cbS2;
+                    Common.PubFun.CurTableName = TableName;
                     strState = "update SQL_SERVER set Row=1,TableName='" + Common.PubFun.CurTableName.Replace("'", "''") + "'";
                     Common.PubFun.ExecuteSql(strState, Common.PubFun.CurDBType);
 
-                    strState = "select count(*) from [" + cbS2.Replace("]", "]]") + "]";
+                    strState = "select count(*) from [" + TableName.Replace("]", "]]") + "]";
                     dt = Common.PubFun.GetData(strState);
                     // The maximum row is the table's current row count.
                     Common.PubFun.DataMaxRow = Convert.ToInt32(dt.Rows[0][0]);

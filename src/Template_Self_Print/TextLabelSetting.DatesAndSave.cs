@@ -30,8 +30,7 @@ namespace Template_Self_Print
                     return;
                 }
 
-                DataGridView dwg = new DataGridView();
-                dwg = dgwQuYu;
+                DataGridView dwg = dgwQuYu;
                 // "域S:" marks a database-field placeholder in TextData. The placeholder is stored
                 // in place of a literal value and resolved at print time.
                 string s0 = "域S:" + FieldName;
@@ -374,7 +373,7 @@ namespace Template_Self_Print
                 {
                     // An existing row is updated through TextChange. The format's list position is
                     // passed as the stored subtype.
-                    TextChange(Date2, 5, (byte)cb5_DateFormat.SelectedIndex);
+                    TextChange(Date2, (byte)Common.DataSourceType.Date, (byte)cb5_DateFormat.SelectedIndex);
                 }
             }
         }
@@ -573,7 +572,7 @@ namespace Template_Self_Print
 
                 // CurDataSource 0 edits a text element in text, and 1 edits a barcode in barcode.
                 // Each branch only touches its own object.
-                if (Common.PubFun.CurDataSource == 0)//标准型
+                if (Common.PubFun.CurDataSource == Common.PubFun.DataSource.TextFlag)//标准型
                 {                     
                     if (cbDataSource.SelectedIndex == 0 && rtb0_Content.Text == "")
                     {
@@ -626,7 +625,7 @@ namespace Template_Self_Print
                     text.LabHuanHangWid = Convert.ToSingle(numericUpDown2.Value);
                     text.HuanHangJuZhongFlag = cbTxtJuZhong.Checked;
                 }
-                else if (Common.PubFun.CurDataSource == 1)//条码型
+                else if (Common.PubFun.CurDataSource == Common.PubFun.DataSource.QRBarFlag)//条码型
                 {
                     barcode.FontName = name;
                     // The barcode keeps the unscaled font size, while newFont above is scaled by
@@ -713,10 +712,9 @@ namespace Template_Self_Print
                     else
                         barcode.FangChongFuFlag = false;
 
-                    MyControls.TextLabel CtrlText = new MyControls.TextLabel();
                     // The caption under the barcode is its linked TextLabel control, so the new
                     // font and text are applied there.
-                    CtrlText = (MyControls.TextLabel)barcode.Ctrl;
+                    MyControls.TextLabel CtrlText = (MyControls.TextLabel)barcode.Ctrl;
                     CtrlText.Font = newFont;
 
                         CtrlText.BlankSpace = comBlankSpace.SelectedIndex;
@@ -729,7 +727,7 @@ namespace Template_Self_Print
                     
                     // The caption is centred under the barcode, then shifted by the barcode's
                     // OffX.
-                    CtrlText.Left = barcode.Location.X + (int)((barcode.Width - CtrlText.Width) / 2) + barcode.OffX;
+                    CtrlText.Left = barcode.Location.X + (barcode.Width - CtrlText.Width) / 2 + barcode.OffX;
                     CtrlText.BarcodeLocationX = barcode.Location.X;
                     CtrlText.BarcodeWidth = barcode.Width;
                     CtrlText.BarcodeOffX = barcode.OffX;
@@ -763,22 +761,20 @@ namespace Template_Self_Print
                 }
                 else
                 {
-                    if (Common.PubFun.CurDataSource == 0)//标准型
+                    if (Common.PubFun.CurDataSource == Common.PubFun.DataSource.TextFlag)//标准型
                     {
                         text.TitleName = TitleName;
                     }
-                    else if (Common.PubFun.CurDataSource == 1)//条码型
+                    else if (Common.PubFun.CurDataSource == Common.PubFun.DataSource.QRBarFlag)//条码型
                     {
                         barcode.TitleName = TitleName;
                     }                    
                 }
-                DataGridView _dgwQuYu = new DataGridView();
-                _dgwQuYu = dgwQuYu;
-                int ID = Convert.ToInt32(_dgwQuYu.CurrentRow.Cells["ID"].Value);
+                int ID = Convert.ToInt32(dgwQuYu.CurrentRow.Cells["ID"].Value);
                 // The record is marked saved and the new text is passed up to every element that
                 // embeds this one.
                 UpdTextToDB(ID);
-                if (Common.PubFun.ParExitFlag)
+                if (Common.PubFun.ParExistFlag)
                 {
                     // When the par table exists, the position is also written there as par4 and
                     // par9.
@@ -792,10 +788,9 @@ namespace Template_Self_Print
             }
         }
 
-        private void SetSaveFlag(int RowIndexLastQuYu)
+        private void SetSaveFlag(int ID)
         {
-            int TarID = RowIndexLastQuYu;
-            string sql = "update Target_List set SaveFlag=1 where ID=" + TarID;
+            string sql = "update Target_List set SaveFlag=1 where ID=" + ID;
             Common.PubFun.ExecuteSql(sql, Common.PubFun.CurDBType);
         }
 
@@ -884,7 +879,6 @@ namespace Template_Self_Print
 
         private void dgwQuYu_CellClick(object sender, DataGridViewCellEventArgs e)
         {
-            int RowIndex = 0;
             // Clicking the blank new row hides the source tab and clears the source choice. Any
             // other row loads that row's settings.
             if ((dgwQuYu.CurrentRow.Cells["DataType"].Value == null))
@@ -894,8 +888,7 @@ namespace Template_Self_Print
             }
             else
             {
-                RowIndex = dgwQuYu.CurrentRow.Index;
-                GetTarInf(RowIndex);
+                GetTarInf(dgwQuYu.CurrentRow.Index);
             }
         }
        

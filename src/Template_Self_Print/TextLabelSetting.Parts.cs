@@ -105,13 +105,13 @@ namespace Template_Self_Print
             DataRow dr = dt.Rows[0];
             //DataType对应cbDataSource的项：0固定文本 1标签对象 3Excel 7ACCESS(域S:为SQLSERVER) 4SQLSERVER 5日期 6序列
             int Index = -1;
-            if (DType == 0) Index = 0;
-            else if (DType == 1) Index = 1;
-            else if (DType == 3) Index = 2;
-            else if (DType == 4 || TextData.StartsWith("域S:")) Index = 4;
-            else if (DType == 7) Index = 3;
-            else if (DType == 5) Index = 5;
-            else if (DType == 6) Index = 6;
+            if (DType == Common.PubFun.DataType.Screen) Index = 0;
+            else if (DType == Common.PubFun.DataType.Crtl) Index = 1;
+            else if (DType == Common.PubFun.DataType.Excel) Index = 2;
+            else if (DType == Common.PubFun.DataType.SQL || TextData.StartsWith("域S:")) Index = 4;
+            else if (DType == Common.PubFun.DataType.ACCESS) Index = 3;
+            else if (DType == Common.PubFun.DataType.Date) Index = 5;
+            else if (DType == Common.PubFun.DataType.SerialNumber) Index = 6;
             TextChaFlag = true;
             cbDataSource.SelectedIndex = Index;
             if (Index == 0) rtb0_Content.Text = TextData;
@@ -558,8 +558,8 @@ namespace Template_Self_Print
                 Common.PubFun.ExecuteSqlPar("update Target set TarTitle=@p0,SaveFlag=@p1 where ModID=@p2 and TarName=@p3", Common.PubFun.CurDBType, TitleName, SaveFlag, Common.PubFun.ModID, tbName.Text);
             else
                 Common.PubFun.ExecuteSqlPar("update Target set TarTitle=@p0,SaveFlag=@p1 where TarName=@p2", Common.PubFun.CurDBType, TitleName, SaveFlag, tbName.Text);
-            if (Common.PubFun.CurDataSource == 0) text.TitleName = TitleName;
-            else if (Common.PubFun.CurDataSource == 1) barcode.TitleName = TitleName;
+            if (Common.PubFun.CurDataSource == Common.PubFun.DataSource.TextFlag) text.TitleName = TitleName;
+            else if (Common.PubFun.CurDataSource == Common.PubFun.DataSource.QRBarFlag) barcode.TitleName = TitleName;
         }
 
         private void cbBarcodeType_SelectedIndexChanged(object sender, EventArgs e)
