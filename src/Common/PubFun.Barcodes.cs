@@ -23,8 +23,7 @@ namespace Common
         /// <param name="errorLevel">纠错等级，从1计：1 L，2 M，3 Q，4 H（同BarcodePB.ErrorLevel）</param>
         public static Image CreateBarQR(int w, int h, string text, int errorLevel)
         {
-            BarcodeWriter writer = QRWriter(errorLevel);
-            return RetBarImage(writer, text, w - QRWid * 2, h - QRWid * 2, true);
+            return RetBarImage(QRWriter(errorLevel), text, w - QRWid * 2, h - QRWid * 2, true);
         }
 
         /// <summary>
@@ -140,8 +139,7 @@ namespace Common
         /// <param name="errorLevel">纠错等级，从1计；pd_PrintPage按1生成QR码，缺省为1</param>
         public static float SetFBLSize(string text, int width, int errorLevel = 1)
         {
-            BitMatrix matrix = QRWriter(errorLevel).Encode(text);
-            int n = matrix.Width;
+            int n = QRWriter(errorLevel).Encode(text).Width;
             FBLSize = width > 0 ? (float)(n * RetBeiShu(width, n)) / width : 1f;
             return FBLSize;
         }

@@ -86,8 +86,7 @@ namespace Common
         /// </summary>
         public static string WeekOfYear(DateTime dt)
         {
-            int week = CultureInfo.InvariantCulture.Calendar.GetWeekOfYear(dt, CalendarWeekRule.FirstDay, DayOfWeek.Monday);
-            return week.ToString().PadLeft(2, '0');
+            return CultureInfo.InvariantCulture.Calendar.GetWeekOfYear(dt, CalendarWeekRule.FirstDay, DayOfWeek.Monday).ToString().PadLeft(2, '0');
         }
 
         /// <summary>
@@ -189,14 +188,14 @@ namespace Common
         }
 
         /// <summary>
-        /// 日期对象的文本：格式为DataTypeList[formatIndex]，Target_List中该行的ExcelColunmIndex为日期偏移天数；
+        /// 日期对象的文本：格式为DateFormatList[formatIndex]，Target_List中该行的ExcelColunmIndex为日期偏移天数；
         /// 与TextLabelSetting.cb5_DateFormat_SelectedIndexChanged的算法相同
         /// </summary>
         /// <param name="formatIndex">格式序号（Target_List.DTType_SerLen）</param>
         /// <param name="targetListId">Target_List.ID</param>
         public static string RetStrDT(int formatIndex, int targetListId)
         {
-            string DateF = DataTypeList[formatIndex];
+            string DateF = DateFormatList[formatIndex];
             string Date2 = "";
             if (DateF == "001-366")
             {

@@ -102,8 +102,8 @@ namespace Common
         public static bool NoXiaFaSizeFlag;
         public static bool ParExistFlag;
         public static string sheetnamecur;
-        public static string[] DataTypeList;
-        public static string[] DataTypeListXZ;
+        public static string[] DateFormatList;
+        public static string[] DateFormatListXZ;
         public static string StrFG;
         public static string LabParFG;
         public static string LabParFGPre;

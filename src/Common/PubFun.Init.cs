@@ -141,7 +141,7 @@ namespace Common
             NoXiaFaSizeFlag = false;
             ParExistFlag = true;
             sheetnamecur = "";
-            DataTypeList = new string[]
+            DateFormatList = new string[]
             {
                 "yyyy-MM-dd", "yyyyMMdd", "yyyy/MM/dd", "yyyy.MM.dd", "yyyy年MM月dd日",
                 "yyyy-MM-dd HH:mm", "yyyy-MM-dd HH:mm:ss", "yyyyMMdd HH:mm", "yyyyMMdd HH:mm:ss",
@@ -153,7 +153,7 @@ namespace Common
                 "HH:mm:ss", "HH:mm", "mm:ss", "yyyy", "MMdd", "001-366", "自定义", "UUID",
                 "yyyywk", "yywk", "yy", "MM", "dd"
             };
-            DataTypeListXZ = new string[]
+            DateFormatListXZ = new string[]
             {
                 "yyyy-MM-dd", "yyyyMMdd", "yyyy/MM/dd", "yyyy.MM.dd", "yyyy年MM月dd日",
                 "yyyy-MM-dd HH:mm", "yyyy-MM-dd HH:mm:ss", "yyyyMMdd HH:mm", "yyyyMMdd HH:mm:ss",

@@ -194,7 +194,7 @@ namespace Common
                                             {
                                                 int DTType_SerLen = Convert.ToInt16(dt.Rows[j]["DTType_SerLen"]);
                                                 string TextData_DT = "";
-                                                string Str_TextData_DT = DataTypeList[DTType_SerLen];
+                                                string Str_TextData_DT = DateFormatList[DTType_SerLen];
                                                 int ID = Convert.ToInt32(dt.Rows[j]["ID"]);
                                                 TextData_DT = RetStrDT(DTType_SerLen, ID);
                                                 // The date text is written to the database and
@@ -590,7 +590,7 @@ namespace Common
                                         {
                                             int DTType_SerLen = Convert.ToInt16(dt.Rows[j]["DTType_SerLen"]);
                                             string TextData_DT = "";
-                                            string Str_TextData_DT = DataTypeList[DTType_SerLen];
+                                            string Str_TextData_DT = DateFormatList[DTType_SerLen];
                                             int ID = Convert.ToInt32(dt.Rows[j]["ID"]);
                                             TextData_DT = RetStrDT(DTType_SerLen, ID);
                                             if (TextData_DT != TextDataSoure)

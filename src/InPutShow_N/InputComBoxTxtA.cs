@@ -422,8 +422,7 @@ namespace InPutShow_N
              if (strlistD == null)
              {
                  //加载颜色
-                 System.Reflection.MemberInfo[] members = typeof(Color).GetMembers();
-                 foreach (System.Reflection.MemberInfo member in members)
+                 foreach (System.Reflection.MemberInfo member in typeof(Color).GetMembers())
                  {
                      // Only Color's static properties whose names are known colours are added, for
                      // example "Red".
@@ -433,9 +432,7 @@ namespace InPutShow_N
                  }
                  // Every other KnownColor name (system colours such as "Control") is added as
                  // well; names already listed, like "Red", are not added twice.
-                 Type colorType = typeof(System.Drawing.KnownColor);
-                 string[] colors = System.Enum.GetNames(colorType);
-                 foreach (string name in colors)
+                 foreach (string name in System.Enum.GetNames(typeof(System.Drawing.KnownColor)))
                  {
                      if (!InBox.comBox4.Items.Contains(name))
                          InBox.comBox4.Items.Add(name);

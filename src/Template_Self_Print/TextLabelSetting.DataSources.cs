@@ -43,9 +43,9 @@ namespace Template_Self_Print
             // of these flags is set. Otherwise, only base 10 is offered.
             if (Common.PubFun.JiaMi || Common.PubFun.CusBDTest || Common.PubFun.CusBDPCSer || Common.PubFun.RenSuFlag || Common.PubFun.CurDBType == 2)
             {
-                for (int i = 0; i < Common.PubFun.DataTypeList.Length; i++)
+                for (int i = 0; i < Common.PubFun.DateFormatList.Length; i++)
                 {
-                    cb5_DateFormat.Items.Add(Common.PubFun.DataTypeList[i]);
+                    cb5_DateFormat.Items.Add(Common.PubFun.DateFormatList[i]);
                 }
                 if (Common.PubFun.JiaMi || Common.PubFun.RenSuFlag)
                 {
@@ -54,9 +54,9 @@ namespace Template_Self_Print
             }
             else
             {
-                for (int i = 0; i < Common.PubFun.DataTypeListXZ.Length; i++)
+                for (int i = 0; i < Common.PubFun.DateFormatListXZ.Length; i++)
                 {
-                    cb5_DateFormat.Items.Add(Common.PubFun.DataTypeListXZ[i]);
+                    cb5_DateFormat.Items.Add(Common.PubFun.DateFormatListXZ[i]);
                 }
                 comJinZhi.Items.Clear();
                 comJinZhi.Items.Add("10进制");
@@ -85,16 +85,16 @@ namespace Template_Self_Print
                 cb5_DateFormat.Items.Clear();
                 if (Common.PubFun.JiaMi || Common.PubFun.CusBDTest || Common.PubFun.CusBDPCSer || Common.PubFun.RenSuFlag || Common.PubFun.CurDBType == 2)
                 {
-                    for (int i = 0; i < Common.PubFun.DataTypeList.Length; i++)
+                    for (int i = 0; i < Common.PubFun.DateFormatList.Length; i++)
                     {
-                        cb5_DateFormat.Items.Add(Common.PubFun.DataTypeList[i]);
+                        cb5_DateFormat.Items.Add(Common.PubFun.DateFormatList[i]);
                     }
                 }
                 else
                 {
-                    for (int i = 0; i < Common.PubFun.DataTypeListXZ.Length; i++)
+                    for (int i = 0; i < Common.PubFun.DateFormatListXZ.Length; i++)
                     {
-                        cb5_DateFormat.Items.Add(Common.PubFun.DataTypeListXZ[i]);
+                        cb5_DateFormat.Items.Add(Common.PubFun.DateFormatListXZ[i]);
                     }
                 }
 

@@ -77,7 +77,7 @@ namespace Template_Self_Print.Tests
             int excel = t.Barcode("barcode4", "DataMatrix", "x", 10, 170, 70, 70);
             t.Part(excel, 3, "域E:产地", "产地");
             int date = t.Barcode("barcode5", "QR", "x", 95, 170, 63, 63);
-            t.Part(date, 5, today, null, 1); // DataTypeList[1] yyyyMMdd
+            t.Part(date, 5, today, null, 1); // DateFormatList[1] yyyyMMdd
             t.Save("综合");
             PubFun.ExcelColumnsName = new[] { "名称", "编码", "产地" };
             string[][] rows = { new[] { "苹果", "A-001", "Shanghai" }, new[] { "香蕉", "B-002", "Beijing" } };
