@@ -157,33 +157,33 @@ namespace Common
                         if (TextData != null && TextData != "")
                         {
                             Point point1 = Getpoint(LabelContent[6], LabelContent[7]);
-                            string FText1 = LabelContent[14];
+                            string FontStyleName = LabelContent[14];
                             string FontName = LabelContent[8];
                             float FontSize = Convert.ToSingle(LabelContent[9]);
                             System.Drawing.Font f1 = new System.Drawing.Font(FontName, FontSize, FontStyle.Regular);
-                            if (FText1 != "")
+                            if (FontStyleName != "")
                             {
-                                if (FText1.Equals("Regular"))
+                                if (FontStyleName.Equals("Regular"))
                                 {
                                     f1 = new System.Drawing.Font(FontName, FontSize, System.Drawing.FontStyle.Regular);
                                 }
-                                else if (FText1.Equals("Bold"))
+                                else if (FontStyleName.Equals("Bold"))
                                 {
                                     f1 = new System.Drawing.Font(FontName, FontSize, System.Drawing.FontStyle.Bold);
                                 }
-                                else if (FText1.Equals("Italic"))
+                                else if (FontStyleName.Equals("Italic"))
                                 {
                                     f1 = new System.Drawing.Font(FontName, FontSize, System.Drawing.FontStyle.Italic);
                                 }
-                                else if (FText1.Equals("Strikeout"))
+                                else if (FontStyleName.Equals("Strikeout"))
                                 {
                                     f1 = new System.Drawing.Font(FontName, FontSize, System.Drawing.FontStyle.Strikeout);
                                 }
-                                else if (FText1.Equals("Underline"))
+                                else if (FontStyleName.Equals("Underline"))
                                 {
                                     f1 = new System.Drawing.Font(FontName, FontSize, System.Drawing.FontStyle.Underline);
                                 }
-                                else if (FText1.Equals("Bold | Italic"))
+                                else if (FontStyleName.Equals("Bold | Italic"))
                                 {
                                     f1 = new System.Drawing.Font(FontName, FontSize, System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic);
                                 }
@@ -512,7 +512,7 @@ namespace Common
                     }
                     else if (LabelContent[0] == "barcode")
                     {
-                        int FMaxColNum1 = 0;
+                        int FieldShift = 0;
                         int BarFieldNum = 19;
                         // The number of base fields in a barcode line depends on which trailing
                         // fields hold True/False flags. Fields beyond that base count are a value
@@ -520,25 +520,25 @@ namespace Common
                         if ((LabelContent[LabelContent.Length - 1] == "False" || LabelContent[LabelContent.Length - 1] == "True") && (LabelContent[LabelContent.Length - 2] == "False" || LabelContent[LabelContent.Length - 2] == "True")) BarFieldNum = MaxExcColNum;
                         else if ((LabelContent[LabelContent.Length - 5] == "False" || LabelContent[LabelContent.Length - 5] == "True") && (LabelContent[LabelContent.Length - 6] == "False" || LabelContent[LabelContent.Length - 6] == "True")) BarFieldNum = 24;
 
-                        // Extra fields are joined back with commas into field 6. FMaxColNum1 then
+                        // Extra fields are joined back with commas into field 6. FieldShift then
                         // holds how many extra fields shift every later index. For example, with a
                         // base of 19 and 21 fields, fields 6 to 8 are joined and later indexes
                         // move by 2.
                         if (LabelContent.Length > BarFieldNum)
                         {
-                            FMaxColNum1 = LabelContent.Length- (BarFieldNum-1);
+                            FieldShift = LabelContent.Length- (BarFieldNum-1);
                             string strpei1 = "";
-                            for (int ii = 0; ii < FMaxColNum1; ii++)
+                            for (int ii = 0; ii < FieldShift; ii++)
                             {
                                 strpei1 += LabelContent[6 + ii];
-                                if( ii < FMaxColNum1 -1) strpei1 += ",";
+                                if( ii < FieldShift -1) strpei1 += ",";
 
                             }
                             LabelContent[6] = strpei1;
-                            FMaxColNum1--;
+                            FieldShift--;
                         }
-                        int X1 = Convert.ToInt32(LabelContent[9 + FMaxColNum1]);
-                        int Y1 = Convert.ToInt32(LabelContent[10 + FMaxColNum1]);
+                        int X1 = Convert.ToInt32(LabelContent[9 + FieldShift]);
+                        int Y1 = Convert.ToInt32(LabelContent[10 + FieldShift]);
                         string PriTarName = LabelContent[1];
                         if (CtrlData != "" && PriTarName == CtrlSoureName)
                         {
@@ -550,7 +550,7 @@ namespace Common
                             String strTarTitle = "";
                             if (!(LabelContent.Length < 18))
                             {
-                                strTarTitle = LabelContent[17 + FMaxColNum1];
+                                strTarTitle = LabelContent[17 + FieldShift];
                             }
                             if (PriTarTitle != null && PriTarTitle.Length > 0 && strTarTitle != "")
                             {
@@ -598,16 +598,16 @@ namespace Common
                         // An empty value skips drawing and saving for this barcode.
                         if (TextData != null && TextData != "")
                         {
-                            Point point1 = Getpoint(LabelContent[7 + FMaxColNum1], LabelContent[8 + FMaxColNum1]);
+                            Point point1 = Getpoint(LabelContent[7 + FieldShift], LabelContent[8 + FieldShift]);
                             PictureBox pictureBox1 = new PictureBox();
                             Single PriBily = 1;
                             if (!(LabelContent.Length < 17))
                             {
-                                PriBily = Convert.ToSingle(LabelContent[16 + FMaxColNum1]);
+                                PriBily = Convert.ToSingle(LabelContent[16 + FieldShift]);
                             }
-                            if (LabelContent.Length > 18 + FMaxColNum1)
+                            if (LabelContent.Length > 18 + FieldShift)
                             {
-                                if (LabelContent[18 + FMaxColNum1] == "True" && !PriRepeatFlag) //打印过的唯一数据不能重复打印，或者部分数据无效
+                                if (LabelContent[18 + FieldShift] == "True" && !PriRepeatFlag) //打印过的唯一数据不能重复打印，或者部分数据无效
                                 {
                                     // This is the same uniqueness stop as for text fields. The
                                     // page is abandoned before any save or counter change.
@@ -696,9 +696,9 @@ namespace Common
                                     // DataMatrix reads its ratio from field 16 (shifted by the
                                     // extra fields), and falls back to 1.
                                     PriBily = 1;
-                                    if ( LabelContent.Length >16 + FMaxColNum1 && IsFloat(LabelContent[16 + FMaxColNum1]) )
+                                    if ( LabelContent.Length >16 + FieldShift && IsFloat(LabelContent[16 + FieldShift]) )
                                         {
-                                            PriBily = Convert.ToSingle(LabelContent[16 + FMaxColNum1]);
+                                            PriBily = Convert.ToSingle(LabelContent[16 + FieldShift]);
                                         }
                                     Boolean fnz = false;
                                     if (LabelContent.Length >= MaxExcColNum && LabelContent[19] == "True")
@@ -949,33 +949,33 @@ namespace Common
                             TextData = RetPriData2(PriTarName);
                         }
                         Point point1 = Getpoint(LabelContent[6], LabelContent[7]);
-                        string FText1 = LabelContent[14];
+                        string FontStyleName = LabelContent[14];
                         string FontName = LabelContent[8];
                         float FontSize = Convert.ToSingle(LabelContent[9]);
                         System.Drawing.Font f1 = new System.Drawing.Font(FontName, FontSize, FontStyle.Regular);
-                        if (FText1 != "")
+                        if (FontStyleName != "")
                         {
-                            if (FText1.Equals("Regular"))
+                            if (FontStyleName.Equals("Regular"))
                             {
                                 f1 = new System.Drawing.Font(FontName, FontSize, System.Drawing.FontStyle.Regular);
                             }
-                            else if (FText1.Equals("Bold"))
+                            else if (FontStyleName.Equals("Bold"))
                             {
                                 f1 = new System.Drawing.Font(FontName, FontSize, System.Drawing.FontStyle.Bold);
                             }
-                            else if (FText1.Equals("Italic"))
+                            else if (FontStyleName.Equals("Italic"))
                             {
                                 f1 = new System.Drawing.Font(FontName, FontSize, System.Drawing.FontStyle.Italic);
                             }
-                            else if (FText1.Equals("Strikeout"))
+                            else if (FontStyleName.Equals("Strikeout"))
                             {
                                 f1 = new System.Drawing.Font(FontName, FontSize, System.Drawing.FontStyle.Strikeout);
                             }
-                            else if (FText1.Equals("Underline"))
+                            else if (FontStyleName.Equals("Underline"))
                             {
                                 f1 = new System.Drawing.Font(FontName, FontSize, System.Drawing.FontStyle.Underline);
                             }
-                            else if (FText1.Equals("Bold | Italic"))
+                            else if (FontStyleName.Equals("Bold | Italic"))
                             {
                                 f1 = new System.Drawing.Font(FontName, FontSize, System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic);
                             }
