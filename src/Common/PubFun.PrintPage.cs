@@ -1028,25 +1028,25 @@ namespace Common
                 dt1 = GetData(sqlString, PubFun.CurDBType);
                 for (int i = 0; i < dt1.Rows.Count; i++)
                 {
-                    int FTarLLID = Convert.ToInt32(dt1.Rows[i]["id"]);
-                    String Flasttext = dt1.Rows[i]["TextData"].ToString();
-                    int FSerialNumZero = 0;
+                    int TarListID = Convert.ToInt32(dt1.Rows[i]["id"]);
+                    String SerText = dt1.Rows[i]["TextData"].ToString();
+                    int SerNum = 0;
                     // Serial counters advance with the width kept by padding, e.g. "0099" becomes
                     // "0100". When the count outgrows the stored width it wraps to zero, e.g. "99"
                     // becomes 100, which is longer than two digits, so it is stored as "00".
-                    if (Flasttext != "") FSerialNumZero = Convert.ToInt32(Flasttext);
-                    FSerialNumZero++;
+                    if (SerText != "") SerNum = Convert.ToInt32(SerText);
+                    SerNum++;
                     // An empty stored value becomes 1. That is longer than the zero-length text,
                     // so it wraps to 0 and is stored as "0".
-                    if (FSerialNumZero.ToString().Length > Flasttext.Length)
+                    if (SerNum.ToString().Length > SerText.Length)
                     {
-                        FSerialNumZero = 0;
+                        SerNum = 0;
                     }
-                    Flasttext = FSerialNumZero.ToString().PadLeft(Flasttext.Length, '0');
+                    SerText = SerNum.ToString().PadLeft(SerText.Length, '0');
 
                     // The new counter text has only digits, so it is built straight into the
                     // statement.
-                    sqlString = "update Target_List set TextData='" + Flasttext + "' where ID=" + FTarLLID + "";
+                    sqlString = "update Target_List set TextData='" + SerText + "' where ID=" + TarListID + "";
                     ExecuteSql(sqlString, PubFun.CurDBType);
                 }
             }
